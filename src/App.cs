@@ -102,6 +102,7 @@ public class App : MonoBehaviourSingleton<App>
 
 	public void Command(string cmd)
 	{
+		Game.instance.SendMessage(cmd);
 	}
 
 	public void OnBeginTouch(GameTouch touch)

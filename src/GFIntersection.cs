@@ -20,6 +20,32 @@ public partial class GFIntersection
         return Vector2.zero;
     }
 
+    /// <summary>
+    /// Points the infinite line through lineStart and lineEnd has in common with the circle: 0, 1 (a
+    /// tangent) or 2, in result0 and result1. Unused results are Vector2.zero.
+    /// </summary>
+    public static int LineVsCircle(float cx, float cy, float radius, Vector2 lineStart, Vector2 lineEnd, out Vector2 result0, out Vector2 result1)
+    {
+        result0 = Vector2.zero;
+        result1 = Vector2.zero;
+        Vector2 d = lineEnd - lineStart;
+        Vector2 f = lineStart - new Vector2(cx, cy);
+        float a = Vector2.Dot(d, d);
+        float b = 2 * Vector2.Dot(f, d);
+        float c = Vector2.Dot(f, f) - radius * radius;
+        float disc = b * b - 4 * a * c;
+        if (a <= 0 || disc < 0) return 0;
+        if (disc == 0)
+        {
+            result0 = lineStart + d * (-b / (2 * a));
+            return 1;
+        }
+        float sqrt = Mathf.Sqrt(disc);
+        result0 = lineStart + d * ((-b - sqrt) / (2 * a));
+        result1 = lineStart + d * ((-b + sqrt) / (2 * a));
+        return 2;
+    }
+
     private static float Distance(Vector2 p1, Vector2 p2)
     {
         return (p2 - p1).magnitude;

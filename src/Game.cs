@@ -24,11 +24,13 @@ public class Game : MonoBehaviourSingleton<Game>
 
 	public void OnLateInit()
 	{
+		MonoBehaviourSingleton<AudioManager>.instance.PlayMusicAll(true);
 		StartMain();
 	}
 
 	public void OnDone()
 	{
+		MonoBehaviourSingleton<Config>.instance.SaveConfig();
 	}
 
 	public void StartIntro()
@@ -145,11 +147,13 @@ public class Game : MonoBehaviourSingleton<Game>
 	void OnSceneUnloadBegins()
 	{
         m_sceneAccess.Clear();
+		DoneSceneFX();
 	}
 
 	// Occurs after the scene has been loaded and all objects have been initialized
 	void OnSceneLoadEnds()
 	{
+		InitSceneFX();
 		// m_nextPage is never assigned in this class, so this branch runs only if it is set
 		// elsewhere.
 		if (m_nextPage != string.Empty)

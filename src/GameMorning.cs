@@ -225,7 +225,7 @@ public class GameMorning : MonoBehaviourSingleton<GameMorning>
         // Voice is picked from the name prefix, so character objects must be named with M_ for
         // men.
         bool man = character.name.StartsWith("M_");
-        MonoBehaviourSingleton<AudioManager>.instance.PlaySound(man ? SoundID.VoiceManDie : SoundID.VoiceWomanDie, 1, 0);
+        MonoBehaviourSingleton<AudioManager>.instance.PlaySound(man ? SoundID.DieSickM : SoundID.DieSickF, 1, 0);
 
         m_stage = Stage.Choose;
         PageGame.instance.EnableNavigatorAction(2, true);
