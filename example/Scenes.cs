@@ -157,11 +157,11 @@ public static class Scenes
 		for (int i = 0; i < setup.m_houses.Length; i++)
 		{
 			Vector3 dir = GFMath.GetDirFromAngle(45 + 90 * i);
-			Transform house = Make("House" + i, setup.transform, dir * 12).transform;
+			Transform house = Make("House" + i, setup.transform, dir * 9).transform;
 			setup.m_houses[i] = new HouseSetup();
-			setup.m_houses[i].m_insidePoint = Make("Inside", house, dir * 12).transform;
-			setup.m_houses[i].m_pathPoint = Make("Path", house, dir * 9).transform;
-			Make("MeetingPoint" + i, meetingPoints, dir * 6);
+			setup.m_houses[i].m_insidePoint = Make("Inside", house, dir * 9).transform;
+			setup.m_houses[i].m_pathPoint = Make("Path", house, dir * 6).transform;
+			Make("MeetingPoint" + i, meetingPoints, GFMath.GetDirFromAngle(75 + 90 * i) * 5);
 		}
 		setup.m_lightings = new LightingSetup[] {
 			Lighting(new Color(0.8f, 0.8f, 0.7f), new Color(1, 0.95f, 0.8f), 0.005f),

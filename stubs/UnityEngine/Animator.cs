@@ -1,0 +1,34 @@
+// Stand-in for Unity's Animator: only its parameters, no animation.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Animator : Behaviour
+	{
+		Dictionary<int, float> m_values = new();
+
+		public static int StringToHash(string name)
+		{
+			int h = -2128831035;
+			foreach (char c in name)
+				h = (h ^ c) * 16777619;
+			return h;
+		}
+
+		public float GetFloat(int id) => m_values.TryGetValue(id, out float v) ? v : 0f;
+		public float GetFloat(string name) => GetFloat(StringToHash(name));
+		public void SetFloat(int id, float value) => m_values[id] = value;
+		public void SetFloat(string name, float value) => SetFloat(StringToHash(name), value);
+		public void SetFloat(int id, float value, float dampTime, float deltaTime) => SetFloat(id, dampTime > 0f ? value + (GetFloat(id) - value) * MathF.Exp(-deltaTime / dampTime) : value);
+		public void SetFloat(string name, float value, float dampTime, float deltaTime) => SetFloat(StringToHash(name), value, dampTime, deltaTime);
+		public int GetInteger(int id) => (int)GetFloat(id);
+		public int GetInteger(string name) => (int)GetFloat(name);
+		public void SetInteger(int id, int value) => SetFloat(id, value);
+		public void SetInteger(string name, int value) => SetFloat(name, value);
+		public bool GetBool(int id) => GetFloat(id) != 0f;
+		public bool GetBool(string name) => GetFloat(name) != 0f;
+		public void SetBool(int id, bool value) => SetFloat(id, value ? 1f : 0f);
+		public void SetBool(string name, bool value) => SetFloat(name, value ? 1f : 0f);
+	}
+}

@@ -1,0 +1,26 @@
+// Stand-in for Unity's CharacterController: moves against one flat ground at y = 0 and nothing else.
+
+namespace UnityEngine
+{
+	public enum CollisionFlags
+	{
+		None = 0, Sides = 1, Above = 2, Below = 4
+	}
+
+	public class CharacterController : Component
+	{
+		public Vector3 velocity { get; private set; }
+		public bool isGrounded { get; private set; }
+
+		public CollisionFlags Move(Vector3 motion)
+		{
+			Vector3 from = transform.position, to = from + motion;
+			isGrounded = to.y <= 0f;
+			if (isGrounded)
+				to.y = 0f;
+			transform.position = to;
+			velocity = Time.deltaTime > 0f ? (to - from) / Time.deltaTime : Vector3.zero;
+			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
+		}
+	}
+}

@@ -1,0 +1,50 @@
+// Stand-in for Unity's Color (RGBA floats, compared approximately) and Rect.
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public struct Color
+	{
+		public float r, g, b, a;
+
+		public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
+		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+
+		public static Color black => new(0f, 0f, 0f);
+		public static Color white => new(1f, 1f, 1f);
+		public static Color clear => new(0f, 0f, 0f, 0f);
+		public static Color red => new(1f, 0f, 0f);
+		public static Color green => new(0f, 1f, 0f);
+		public static Color blue => new(0f, 0f, 1f);
+		public static Color gray => new(0.5f, 0.5f, 0.5f);
+
+		public static Color operator *(Color c, float d) => new(c.r * d, c.g * d, c.b * d, c.a * d);
+		public static Color operator *(float d, Color c) => c * d;
+		public static Color operator *(Color x, Color y) => new(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
+		public static bool operator ==(Color x, Color y) => new Vector2(x.r - y.r, x.g - y.g).sqrMagnitude + new Vector2(x.b - y.b, x.a - y.a).sqrMagnitude < 1e-10f;
+		public static bool operator !=(Color x, Color y) => !(x == y);
+		public override bool Equals(object o) => o is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
+		public override int GetHashCode() => System.HashCode.Combine(r, g, b, a);
+
+		public static Color Lerp(Color x, Color y, float t)
+		{
+			t = Mathf.Clamp01(t);
+			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
+		}
+
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+	}
+
+	public struct Rect
+	{
+		public float x, y, width, height;
+
+		public Rect(float x, float y, float width, float height) => (this.x, this.y, this.width, this.height) = (x, y, width, height);
+
+		public Vector2 center => new(x + width / 2f, y + height / 2f);
+		public float xMin => x;
+		public float xMax => x + width;
+		public float yMin => y;
+		public float yMax => y + height;
+	}
+}

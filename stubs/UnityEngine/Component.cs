@@ -1,0 +1,41 @@
+// Stand-in for Unity's Component and Behaviour: parts of a GameObject, forwarding to it.
+using System;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject m_gameObject;
+		internal bool m_awoken;
+
+		public GameObject gameObject => m_gameObject;
+		public Transform transform => m_gameObject.transform;
+		public override string name { get => m_gameObject.name; set => m_gameObject.name = value; }
+		public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
+
+		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
+		public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
+		public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
+		public void SendMessage(string methodName, object value = null) => m_gameObject.SendMessage(methodName, value);
+
+		internal virtual void OnAwake()
+		{
+		}
+
+		internal override void DestroyNow()
+		{
+			if (this is Transform)
+				return;
+			m_gameObject.m_components.Remove(this);
+			m_destroyed = true;
+		}
+	}
+
+	public class Behaviour : Component
+	{
+		public bool enabled { get; set; } = true;
+		public bool isActiveAndEnabled => this && enabled && gameObject.activeInHierarchy;
+	}
+}

@@ -1,0 +1,66 @@
+// Stand-in for Unity's coroutine types: YieldInstruction, WaitForSeconds, AsyncOperation and Coroutine.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class YieldInstruction
+	{
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float m_seconds;
+
+		public WaitForSeconds(float seconds) => m_seconds = seconds;
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone => true;
+		public float progress => 1f;
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour m_owner;
+		internal bool m_done;
+		IEnumerator m_routine;
+		object m_wait;
+		float m_until;
+		int m_frame;
+
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine) => (m_owner, m_routine) = (owner, routine);
+
+		internal void Tick()
+		{
+			if (m_done)
+				return;
+			if (!m_owner || !m_owner.gameObject.activeInHierarchy)
+				m_done = true;
+			else if (Time.frameCount > m_frame && Time.time >= m_until && !(m_wait is Coroutine c && !c.m_done))
+				Next();
+		}
+
+		internal void Next()
+		{
+			try
+			{
+				if (!m_routine.MoveNext())
+					m_done = true;
+			}
+			catch (Exception e)
+			{
+				m_done = true;
+				Debug.LogError(e);
+			}
+			if (m_done)
+				return;
+			m_wait = m_routine.Current;
+			m_frame = Time.frameCount;
+			m_until = m_wait is WaitForSeconds w ? Time.time + w.m_seconds : float.MinValue;
+			if (m_wait is IEnumerator nested)
+				m_wait = m_owner.StartCoroutine(nested);
+		}
+	}
+}

@@ -1,0 +1,73 @@
+// Stand-in for Unity's Input: what the host set through Engine, with key and button presses per frame.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None, Backspace, Tab, Return, Escape, Space,
+		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, RightShift, LeftControl, RightControl
+	}
+
+	public enum TouchPhase
+	{
+		Began, Moved, Stationary, Ended, Canceled
+	}
+
+	public struct Touch
+	{
+		public int fingerId;
+		public Vector2 position;
+		public TouchPhase phase;
+	}
+
+	public static class Input
+	{
+		static HashSet<KeyCode> m_next = new(), m_held = new(), m_down = new();
+		static bool m_mouse, m_mouseDown;
+		static Touch[] m_touches = new Touch[0];
+		internal static Dictionary<string, float> m_axes = new();
+		internal static bool m_nextMouse;
+		internal static Touch[] m_nextTouches = new Touch[0];
+
+		public static Vector3 mousePosition { get; internal set; }
+		public static int touchCount => m_touches.Length;
+		public static Touch GetTouch(int index) => m_touches[index];
+		public static bool GetKey(KeyCode key) => m_held.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => m_down.Contains(key);
+		public static float GetAxis(string axisName) => m_axes.TryGetValue(axisName, out float v) ? v : 0f;
+		public static bool GetMouseButton(int button) => button == 0 && m_mouse;
+		public static bool GetMouseButtonDown(int button) => button == 0 && m_mouseDown;
+
+		internal static void Set(KeyCode key, bool held)
+		{
+			if (held)
+				m_next.Add(key);
+			else
+				m_next.Remove(key);
+		}
+
+		internal static void NextFrame()
+		{
+			m_down = new HashSet<KeyCode>(m_next);
+			m_down.ExceptWith(m_held);
+			m_held = new HashSet<KeyCode>(m_next);
+			m_mouseDown = m_nextMouse && !m_mouse;
+			m_mouse = m_nextMouse;
+			m_touches = m_nextTouches;
+		}
+
+		internal static void Reset()
+		{
+			m_next.Clear();
+			m_held.Clear();
+			m_down.Clear();
+			m_axes.Clear();
+			m_mouse = m_mouseDown = m_nextMouse = false;
+			mousePosition = Vector3.zero;
+			m_touches = m_nextTouches = new Touch[0];
+		}
+	}
+}

@@ -1,0 +1,102 @@
+using UnityEngine;
+using Xunit;
+
+public class LocomotionTests
+{
+	static GFCharacter Player(float y)
+	{
+		Engine.Reset();
+		GameObject cam = new GameObject("cam");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		GameObject o = new GameObject("player");
+		o.transform.position = new Vector3(0, y, 0);
+		o.AddComponent<CharacterController>();
+		o.AddComponent<Animator>();
+		GFCharacter c = o.AddComponent<GFCharacter>();
+		o.AddComponent<GFPlayerController>();
+		Run(2);
+		return c;
+	}
+
+	static void Run(int frames, float dt = 0.1f)
+	{
+		for (int i = 0; i < frames; i++)
+			Engine.Step(dt);
+	}
+
+	static float Yaw(Component c)
+	{
+		return GFMath.AngleClamp180(c.transform.eulerAngles.y);
+	}
+
+	[Fact]
+	public void PlayerWalksAlongTheCameraView()
+	{
+		GFCharacter c = Player(0);
+		Camera.main.transform.rotation = Quaternion.Euler(30, 90, 0);
+		Engine.SetAxis("KMoveV", 1);
+		Run(10);
+		Assert.True(c.IsMoving() && c.GetComponent<Animator>().GetBool("Move"));
+		Assert.True(c.transform.position == new Vector3(1.2f, 0, 0));
+		Engine.SetAxis("KMoveV", 0);
+		Run(2);
+		Assert.False(c.IsMoving());
+		Assert.True(c.transform.position == new Vector3(1.2f, 0, 0));
+	}
+
+	[Fact]
+	public void PlayerTurnsTowardTheInput()
+	{
+		GFCharacter c = Player(0);
+		Engine.SetAxis("KMoveH", 1);
+		Run(1);
+		Assert.Equal(45, Yaw(c), 3);
+		Run(3);
+		Assert.Equal(90, Yaw(c), 3);
+		Engine.SetAxis("KMoveH", 0);
+		Engine.SetAxis("KMoveV", 1);
+		Run(1);
+		Assert.Equal(45, Yaw(c), 3);
+		Run(3);
+		Assert.Equal(0, Yaw(c), 3);
+	}
+
+	[Fact]
+	public void PlayerFallsAndLands()
+	{
+		GFCharacter c = Player(3);
+		Assert.True(c.IsFalling() && c.transform.position.y < 3);
+		for (int i = 0; i < 100 && c.IsFalling(); i++)
+			Run(1, 0.05f);
+		Assert.Equal(GFCharacter.Stance.Land, c.m_stance);
+		Assert.Equal(0, c.transform.position.y);
+		Run(11, 0.05f);
+		Assert.Equal(GFCharacter.Stance.Guard, c.m_stance);
+		c.transform.position = new Vector3(0, 3, 0);
+		Engine.SetAxis("KMoveV", 1);
+		for (int i = 0; i < 100 && c.transform.position.y > 0; i++)
+			Run(1, 0.05f);
+		Run(1, 0.05f);
+		Assert.Equal(GFCharacter.Stance.Guard, c.m_stance);
+	}
+
+	[Fact]
+	public void ControllerWalksOnlyInWalk()
+	{
+		Engine.Reset();
+		GameObject o = new GameObject("npc");
+		o.AddComponent<CharacterController>();
+		o.AddComponent<Animator>();
+		GFCharacterController c = o.AddComponent<GFCharacterController>();
+		Run(3);
+		Assert.True(o.transform.position == Vector3.zero);
+		c.m_stance = GFCharacterController.Stance.Walk;
+		Run(5);
+		Assert.True(o.transform.position == new Vector3(0, 0, 0.6f));
+		c.m_direction = Vector3.right;
+		Run(5);
+		Assert.Equal(90, Yaw(c), 3);
+		Assert.Equal(0.6f, o.transform.position.x, 3);
+	}
+}
