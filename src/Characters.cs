@@ -12,8 +12,8 @@ public class Characters : MonoBehaviourSingleton<Characters>
 	/// Distance between neighbours in a circle formation.
 	/// </summary>
 	public float				m_circleSpacing				= 1.5f;
-	public float				m_walkerCoolDownMin			= 10.0f;
-	public float				m_walkerCoolDownMax			= 30.0f;
+	public float				m_walkerCoolDownMin			= 20.0f;
+	public float				m_walkerCoolDownMax			= 60.0f;
 	/// <summary>
 	/// The game is lost at this many wrong shots, or with this many good people or fewer left.
 	/// </summary>

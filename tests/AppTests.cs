@@ -89,6 +89,7 @@ public class AppTests
 		Assert.False(Play.Loaded("Menu"));
 		Assert.True(Play.Loaded("Game"));
 		Assert.Equal("Game", Game.instance.m_gameCamera.gameObject.scene.name);
+		Assert.Equal("Game", FXManager.instance.m_fxParent.gameObject.scene.name);
 		Assert.Equal(Progression.Stage.Evening, Progression.instance.m_stage);
 		Assert.Equal(1, Progression.instance.m_night);
 		Assert.Equal(2, Characters.instance.CountInfectedPeople());

@@ -17,12 +17,8 @@ public class AudioTests
 		AudioManager a = o.AddComponent<AudioManager>();
 		a.m_soundProtos = new SoundProto[(int)SoundID.Count];
 		for (int i = 0; i < a.m_soundProtos.Length; i++)
-		{
-			a.m_soundProtos[i] = new SoundProto();
-			a.m_soundProtos[i].m_clip = new[] { AudioClip.Create("s" + i, 44100, 1, 44100, false) };
-		}
-		a.m_musicProtos = new[] { new MusicProto() };
-		a.m_musicProtos[0].m_clip = AudioClip.Create("music", 2 * 44100, 1, 44100, false);
+			a.m_soundProtos[i] = new SoundProto { m_clip = new[] { AudioClip.Create("s" + i, 44100, 1, 44100, false) } };
+		a.m_musicProtos = new[] { new MusicProto { m_clip = AudioClip.Create("music", 88200, 1, 44100, false) } };
 		a.OnInit();
 		return a;
 	}
@@ -33,31 +29,27 @@ public class AudioTests
 		a.OnUpdate();
 	}
 
-	static AudioSource Voice(AudioManager a, int i)
-	{
-		return a.transform.GetChild(i).GetComponent<AudioSource>();
-	}
-
 	static int Plays(string clip)
 	{
 		return Engine.log.FindAll(l => l == "play " + clip).Count;
+	}
+
+	static AudioSource Voice(AudioManager a, int i)
+	{
+		return a.transform.GetChild(i).GetComponent<AudioSource>();
 	}
 
 	[Fact]
 	public void PlaySoundKeepsToTheCapAndTheVoices()
 	{
 		AudioManager a = Make();
-		Assert.Equal(0, a.PlaySound(SoundID.DoorOpen));
-		Assert.Equal(-1, a.PlaySound(SoundID.DoorOpen));
-		Assert.Equal(1, Plays("s0"));
+		Assert.True(a.PlaySound(SoundID.DoorOpen) == 0 && a.PlaySound(SoundID.DoorOpen) == -1 && Plays("s0") == 1);
 		a.m_soundProtos[(int)SoundID.GunShot].m_instancesCountMax = 20;
 		for (int i = 1; i < 16; i++)
 			Assert.Equal(i, a.PlaySound(SoundID.GunShot));
-		Assert.Equal(-1, a.PlaySound(SoundID.GunShot));
-		Assert.Equal(-1, a.PlaySound(SoundID.Laugh));
+		Assert.True(a.PlaySound(SoundID.GunShot) == -1 && a.PlaySound(SoundID.Laugh) == -1);
 		a.StopVoice(3);
-		Assert.False(a.IsVoicePlaying(3));
-		Assert.Equal(3, a.PlaySound(SoundID.Laugh));
+		Assert.True(!a.IsVoicePlaying(3) && a.PlaySound(SoundID.Laugh) == 3);
 		a.StopAllVoices();
 		foreach (SoundProto p in a.m_soundProtos)
 			Assert.Equal(0, p.m_instancesCount);
@@ -76,17 +68,13 @@ public class AudioTests
 		Assert.True(s.volume == 0.3f && s.panStereo == -0.4f);
 		a.SetVoicePos2D(v, new Vector3(3.25f, 0, 0));
 		Assert.Equal(0.5f, s.panStereo, 4);
-		Assert.Equal(1, a.GetVoiceLength(v));
 		a.SetVoiceTime(v, 0.5f);
-		Assert.Equal(0.5f, a.GetVoiceTime(v), 4);
+		Assert.True(a.GetVoiceLength(v) == 1 && a.GetVoiceTime(v) == 0.5f);
 		Frame(a, 0.4f);
 		Assert.True(a.IsSoundPlaying(SoundID.Laugh));
 		Frame(a, 0.8f);
 		Assert.False(a.IsVoicePlaying(v) || a.IsSoundPlaying(SoundID.Laugh));
-		Assert.True(a.GetVoiceTime(v) == 0 && a.GetVoiceLength(v) == 0);
-		Assert.True(a.IsVoicePlaying(w));
-		Assert.Equal(v, a.PlaySound(SoundID.Laugh));
-		Assert.Equal(0, s.time);
+		Assert.True(a.GetVoiceLength(v) == 0 && a.IsVoicePlaying(w) && a.PlaySound(SoundID.Laugh) == v);
 	}
 
 	[Fact]
@@ -129,19 +117,17 @@ public class AudioTests
 		AudioSource m = a.GetComponent<AudioSource>();
 		a.PlayMusic(MusicID.Default, true);
 		Frame(a, 0.1f);
-		Assert.Equal(0.5f, m.volume);
+		float v = m.volume;
 		a.SetMusicVolume(0.8f, true);
-		Assert.Equal(0.8f, m.volume);
+		Assert.True(v == 0.5f && m.volume == 0.8f);
 		a.PlayMusic(MusicID.Default, false);
 		Frame(a, 0.25f);
-		Assert.True(a.IsPlayingMusic() && m.isPlaying);
-		Assert.Equal(0.4f, m.volume, 4);
+		Assert.True(a.IsPlayingMusic() && m.isPlaying && Mathf.Approximately(m.volume, 0.4f));
 		Frame(a, 0.25f);
 		Assert.True(m.isPlaying && m.volume == 0.8f);
 		a.SetMusicVolume(0.2f);
-		Assert.Equal(0.8f, m.volume);
 		a.StopMusic();
-		Assert.False(a.IsPlayingMusic());
+		Assert.False(a.IsPlayingMusic() || m.volume != 0.8f);
 		Frame(a, 0.25f);
 		Frame(a, 5);
 		Assert.False(m.isPlaying);

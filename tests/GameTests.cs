@@ -10,6 +10,8 @@ public class GameTests
 		Play.ToGame();
 		Assert.Equal("Night 1", Play.Text());
 		Assert.True(Play.Played("VoiceNoPanic"));
+		Assert.Equal(Setup.instance.m_lightings[1].m_ambientSkyColor, RenderSettings.ambientSkyColor);
+		Assert.Equal(Setup.instance.m_lightings[1].m_directionalColor, Setup.instance.m_light.color);
 		Assert.All(Characters.instance.m_characters, c => Assert.Equal("in the circle", Host.Place(c)));
 
 		Assert.True(Play.RunUntil(() => Characters.instance.m_characters.All(c => Host.Place(c).StartsWith("at house")), 12));
@@ -66,6 +68,8 @@ public class GameTests
 		Character target = null;
 		Assert.True(Play.RunUntil(() => (target = Characters.instance.m_characters.FirstOrDefault(c => Play.Stance(c) == GFCharacterController.Stance.Talk)) != null, 20));
 		Assert.NotEqual(angle, camera.m_angle);
+		Assert.Equal(camera.transform.position, Game.instance.m_gameCamera.transform.position);
+		Assert.Equal(Setup.instance.m_lightings[0].m_fogColor, RenderSettings.fogColor);
 
 		Host.Press("Space");
 		Assert.True(Play.Played("GunShot"));

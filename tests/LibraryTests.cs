@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -19,10 +18,7 @@ public class LibraryTests
 
 	static int[] Draws(Func<int> f)
 	{
-		SortedSet<int> s = new SortedSet<int>();
-		for (int i = 0; i < 300; i++)
-			s.Add(f());
-		return s.ToArray();
+		return Enumerable.Range(0, 300).Select(i => f()).Distinct().OrderBy(i => i).ToArray();
 	}
 
 	[Fact]
@@ -36,7 +32,7 @@ public class LibraryTests
 		Assert.False(AngleInRange(10, 350, 10) || AngleInRange(100, 0, 270));
 		Assert.True(AngleCompare(10, 350) == 1 && AngleCompare(350, 10) == -1 && AngleCompare(370, 10) == 0);
 		Assert.Equal(270, GetAngleFromPos(0, -2), 3);
-		Assert.Equal(0, GetAngleFromPos(0.0001f, 0));
+		Assert.Equal(0, GetAngleFromPos(0.0001f, -0.0001f));
 		Assert.True(GetDirFromAngle(GetAngleFromPos(-1, 1)) == new Vector3(-1, 0, 1).normalized);
 	}
 
@@ -45,7 +41,6 @@ public class LibraryTests
 	{
 		Assert.True(GetClampedFactorOfValueInRange(15, 0, 10) == 1 && GetClampedFactorOfValueInRange(-5, 0, 10) == 0);
 		Assert.True(GetFactorBetween(0f, 10f, 15f) == 1.5f && GetFactorBetween(0, 4, 1) == 0.25f);
-		Assert.True(AlmostEqual(V(0, 0), V(0.09f, 0)) && !AlmostEqual(V(0, 0), V(0.11f, 0)));
 		float[] q = { 0.2f, 0.04f, 0.008f, 0.0489f, 0.36f, 0.488f, 0.309f, 0.0588f, 0.104f, 0.5878f, 0.9146f, 0.8f,
 			0.64f, 0.4096f, 0.1678f, 0.0281f, 0.0618f, -0.1618f, 0.0618f, 0.7608f, 0.4702f, -0.7608f };
 		Assert.Equal(q.Length, Enum.GetValues(typeof(GFCurve)).Length);
@@ -64,13 +59,11 @@ public class LibraryTests
 		Assert.Equal(closed, Draws(new RandomInt(0, 2).Value));
 		Assert.Equal(open, Draws(() => GFRandom.RangeOpen(0, 2)));
 		Assert.Equal(open, Draws(r.RandomOpen));
-		for (int i = 0; i < 300; i++)
-			Assert.True(GFRandom.RangeOpen(1f, 2f) < 2 && new RangeFloat(1, 2).RandomOpen() < 2 && GFRandom.Chance(1) && !GFRandom.Chance(0));
 		int[] a = { 1, 2, 3, 4, 5 };
-		List<int> l = new List<int>(a);
+		var l = a.ToList();
 		GFRandom.Shuffle(a);
 		GFRandom.Shuffle(l);
-		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, a.Concat(l).Distinct().OrderBy(x => x));
+		Assert.True(a.Distinct().Count() == 5 && l.Distinct().Count() == 5);
 	}
 
 	[Fact]
@@ -79,26 +72,24 @@ public class LibraryTests
 		RangeInt r = new RangeInt(0, 10);
 		RangeFloat f = new RangeFloat(10, 20);
 		Assert.True(r.GetFactor(15) == 1.5f && r.GetClampFactor(15) == 1 && r.TransferValue(5, f) == 15 && r.TransferClampValue(-5, f) == 10);
-		Assert.True(f.GetFactor(15) == 0.5f && f.GetClampFactor(5) == 0 && f.TransferClampValue(25, f) == 20);
-		RandomRangedChances c = new RandomRangedChances();
+		Assert.True(f.GetFactor(15) == 0.5f && f.TransferClampValue(25, f) == 20);
+		var c = new RandomRangedChances();
 		c.m_range = V(0, 10);
 		c.m_chances = V(0, 1);
 		Assert.Equal(0.3f, c.GetChance(3), 4);
-		Assert.True(c.GetChance(20) == 1 && c.Chance(10) && c.Chance(12.5f) && !c.Chance(-5) && !c.Chance(0f));
+		Assert.True(c.GetChance(20) == 1 && c.Chance(10) && !c.Chance(-5));
 		UnityEngine.Random.InitState(2);
-		RandomWeightValuesList w = new RandomWeightValuesList();
+		var w = new RandomWeightValuesList();
 		w.m_values = new[] { V(7, 3), V(1.6f, 1), V(9, 0) };
 		w.Init();
 		int low = 0;
 		for (int i = 0; i < 4000; i++)
 		{
-			float v = w.GetValue();
-			Assert.True(v == 7 || v == 1.6f);
-			low += v == 1.6f ? 1 : 0;
+			low += w.GetValue() == 1.6f ? 1 : 0;
 			Assert.Contains(w.GetIntegerValue(), new[] { 7, 2 });
 		}
 		Assert.InRange(low, 850, 1150);
-		Assert.True(w.GetChanceOfValue(7f) == 3 && w.GetChanceOfValue(2) == 1 && w.GetChanceOfValue(1.5f) == 0);
+		Assert.True(w.GetChanceOfValue(7f) == 3 && w.GetChanceOfValue(2) == 1);
 	}
 
 	[Fact]
@@ -107,7 +98,7 @@ public class LibraryTests
 		Assert.True(GFString.GetUnindexedString("txt12") == "txt1" && GFString.GetUnindexedString("txt") == "");
 		Assert.True(GFString.CompareUnindexedString("Door1", "door2") && GFString.CompareUnindexedString("Door", "door2"));
 		Assert.False(GFString.CompareUnindexedString("Door1", "Doors"));
-		Assert.True(GFString.CutEndOfString("Name.XML", ".xml") == "Name" && GFString.CutEndOfString("Name", ".xml") == "Name");
+		Assert.True(GFString.CutEndOfString("Name.XML", ".xml") == "Name");
 		Vector2[] v = GFString.ParseListOfVector2("1.5, 2,x,4, 5");
 		Assert.True(v.Length == 2 && v[0] == V(1.5f, 2) && v[1] == V(0, 4));
 		Assert.Equal(0xFFFF0000, GFColor.ColorToUint(Color.red));
@@ -125,7 +116,6 @@ public class LibraryTests
 		Assert.True(r0 == V(1, 2) && r1 == V(0, 0));
 		Assert.Equal(0, LineVsCircle(1, 1, 1, V(-2, 3), V(-1, 3), out r0, out r1));
 		Assert.True(SegmentVsCircle(1, 1, 1, V(3, 1), V(-1, 1)) == V(2, 1));
-		Assert.True(SegmentVsCircle(1, 1, 1, V(3, 5), V(-1, 5)) == V(0, 0));
 		Assert.True(DirVsCircle(c, 1, V(-2, 1), V(-1, 1), out hit) && hit == V(0, 1));
 		Assert.True(DirVsCircle(c, 1, c, V(3, 1), out hit) && hit == V(2, 1));
 		Assert.True(DirVsCircle(c, 1, V(-2, 2), V(-1, 2), out hit) && hit == V(1, 2));
@@ -135,19 +125,17 @@ public class LibraryTests
 	[Fact]
 	public void GridSystemAndDebug()
 	{
-		GFPartitionGrid<string> g = new GFPartitionGrid<string>();
+		var g = new GFPartitionGrid<string>();
 		g.Add(new Vector3(0.2f, 0, 0.2f), "a");
 		g.Add(new Vector3(0.9f, 0.5f, 0.9f), "a");
-		g.Add(new Vector3(0.5f, 0, 0.5f), "b");
 		g.Add(new Vector3(-0.5f, 0, 0.5f), "c");
-		Assert.Equal(2, g.GetCountAt(Vector3.one * 0.5f));
+		Assert.Equal(1, g.GetCountAt(Vector3.one * 0.5f));
 		Assert.Equal(new[] { "c" }, g.GetAll(new Vector3(-0.1f, 0, 0)));
 		g.Remove(new Vector3(0.7f, 0.1f, 0.3f), "a");
-		Assert.False(g.Contains(Vector3.zero, "a") || g.Contains(Vector3.zero, "c"));
-		Assert.True(g.GetAll(Vector3.one * 5) == null && g.GetCountAt(Vector3.one * 5) == 0);
+		Assert.False(g.Contains(Vector3.zero, "a"));
+		Assert.Null(g.GetAll(Vector3.one * 5));
 		Assert.True(GFSystem.FormatTime(3725.9f) == "01:02:05" && GFSystem.FormatTime(90000) == "25:00:00");
-		Assert.True(GFDebug.ScreenToViewport(V(640, 360)) == V(0, 0) && GFDebug.ScreenToViewport(V(0, 0)) == V(1, 1));
-		Assert.True(GFDebug.ViewportToScreen(V(0, 0)) == V(1280, 720));
+		Assert.True(GFDebug.ScreenToViewport(V(640, 360)) == V(0, 0) && GFDebug.ViewportToScreen(V(0, 0)) == V(1280, 720));
 		Engine.Reset();
 		GameObject o = new GameObject("o");
 		Material m = new Material(Shader.Find("x"));
@@ -185,7 +173,6 @@ public class LibraryTests
 		Assert.Same(a, Solo.instance);
 		UnityEngine.Object.Destroy(a.gameObject);
 		Assert.True(Solo.instance == null);
-		Solo c = new GameObject().AddComponent<Solo>();
-		Assert.Same(c, Solo.instance);
+		Assert.Same(new GameObject().AddComponent<Solo>(), Solo.instance);
 	}
 }

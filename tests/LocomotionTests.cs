@@ -6,11 +6,11 @@ public class LocomotionTests
 	static GFCharacter Player(float y)
 	{
 		Engine.Reset();
-		GameObject cam = new GameObject("cam");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		GameObject o = new GameObject("player");
-		o.transform.position = new Vector3(0, y, 0);
+		GameObject o = new GameObject("cam");
+		o.tag = "MainCamera";
+		o.AddComponent<Camera>();
+		o = new GameObject("player");
+		o.transform.position = Vector3.up * y;
 		o.AddComponent<CharacterController>();
 		o.AddComponent<Animator>();
 		GFCharacter c = o.AddComponent<GFCharacter>();
@@ -34,15 +34,15 @@ public class LocomotionTests
 	public void PlayerWalksAlongTheCameraView()
 	{
 		GFCharacter c = Player(0);
+		Vector3 p = new Vector3(1.2f, 0, 0);
 		Camera.main.transform.rotation = Quaternion.Euler(30, 90, 0);
 		Engine.SetAxis("KMoveV", 1);
 		Run(10);
 		Assert.True(c.IsMoving() && c.GetComponent<Animator>().GetBool("Move"));
-		Assert.True(c.transform.position == new Vector3(1.2f, 0, 0));
+		Assert.True(c.transform.position == p);
 		Engine.SetAxis("KMoveV", 0);
 		Run(2);
-		Assert.False(c.IsMoving());
-		Assert.True(c.transform.position == new Vector3(1.2f, 0, 0));
+		Assert.True(!c.IsMoving() && c.transform.position == p);
 	}
 
 	[Fact]
@@ -52,13 +52,13 @@ public class LocomotionTests
 		Engine.SetAxis("KMoveH", 1);
 		Run(1);
 		Assert.Equal(45, Yaw(c), 3);
-		Run(3);
+		Run(2);
 		Assert.Equal(90, Yaw(c), 3);
 		Engine.SetAxis("KMoveH", 0);
 		Engine.SetAxis("KMoveV", 1);
 		Run(1);
 		Assert.Equal(45, Yaw(c), 3);
-		Run(3);
+		Run(2);
 		Assert.Equal(0, Yaw(c), 3);
 	}
 
@@ -88,7 +88,7 @@ public class LocomotionTests
 		GameObject o = new GameObject("npc");
 		o.AddComponent<CharacterController>();
 		o.AddComponent<Animator>();
-		GFCharacterController c = o.AddComponent<GFCharacterController>();
+		var c = o.AddComponent<GFCharacterController>();
 		Run(3);
 		Assert.True(o.transform.position == Vector3.zero);
 		c.m_stance = GFCharacterController.Stance.Walk;
