@@ -135,7 +135,7 @@ public class LibraryTests
 		Assert.False(g.Contains(Vector3.zero, "a"));
 		Assert.Null(g.GetAll(Vector3.one * 5));
 		Assert.True(GFSystem.FormatTime(3725.9f) == "01:02:05" && GFSystem.FormatTime(90000) == "25:00:00");
-		Assert.True(GFDebug.ScreenToViewport(V(640, 360)) == V(0, 0) && GFDebug.ViewportToScreen(V(0, 0)) == V(1280, 720));
+		Assert.True(GFDebug.ScreenToViewport(V(0, 0)) == V(1, 1) && GFDebug.ViewportToScreen(V(0, 0)) == V(1280, 720));
 		Engine.Reset();
 		GameObject o = new GameObject("o");
 		Material m = new Material(Shader.Find("x"));
