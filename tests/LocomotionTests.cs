@@ -82,13 +82,36 @@ public class LocomotionTests
 	}
 
 	[Fact]
+	public void CharacterJumpsFromStandingAndLands()
+	{
+		Engine.Reset();
+		GameObject o = new GameObject("jumper");
+		o.AddComponent<CharacterController>();
+		o.AddComponent<Animator>();
+		GFCharacter c = o.AddComponent<GFCharacter>();
+		string stances = "";
+		for (int i = 0; i < 100; i++)
+		{
+			Engine.Step(0.05f);
+			c.ResetLocomotion();
+			c.SetMovement(Vector3.forward, 0, 0, false, false, false);
+			c.SetJump(i == 5);
+			c.ComputeLocomotion();
+			if (i >= 5 && !stances.EndsWith(c.m_stance.ToString()))
+				stances += " " + c.m_stance;
+		}
+		Assert.Equal(" JumpStart Jump Fall Land Guard", stances);
+		Assert.Equal(0, o.transform.position.y);
+	}
+
+	[Fact]
 	public void ControllerWalksOnlyInWalk()
 	{
 		Engine.Reset();
 		GameObject o = new GameObject("npc");
 		o.AddComponent<CharacterController>();
 		o.AddComponent<Animator>();
-		var c = o.AddComponent<GFCharacterController>();
+		GFCharacterController c = o.AddComponent<GFCharacterController>();
 		Run(3);
 		Assert.True(o.transform.position == Vector3.zero);
 		c.m_stance = GFCharacterController.Stance.Walk;
