@@ -3,16 +3,22 @@ using Xunit;
 
 public class LocomotionTests
 {
+	static GameObject Body(string name)
+	{
+		GameObject o = new GameObject(name);
+		o.AddComponent<CharacterController>();
+		o.AddComponent<Animator>();
+		return o;
+	}
+
 	static GFCharacter Player(float y)
 	{
 		Engine.Reset();
 		GameObject o = new GameObject("cam");
 		o.tag = "MainCamera";
 		o.AddComponent<Camera>();
-		o = new GameObject("player");
+		o = Body("player");
 		o.transform.position = Vector3.up * y;
-		o.AddComponent<CharacterController>();
-		o.AddComponent<Animator>();
 		GFCharacter c = o.AddComponent<GFCharacter>();
 		o.AddComponent<GFPlayerController>();
 		Run(2);
@@ -85,9 +91,7 @@ public class LocomotionTests
 	public void CharacterJumpsFromStandingAndLands()
 	{
 		Engine.Reset();
-		GameObject o = new GameObject("jumper");
-		o.AddComponent<CharacterController>();
-		o.AddComponent<Animator>();
+		GameObject o = Body("jumper");
 		GFCharacter c = o.AddComponent<GFCharacter>();
 		string stances = "";
 		for (int i = 0; i < 100; i++)
@@ -108,9 +112,7 @@ public class LocomotionTests
 	public void ControllerWalksOnlyInWalk()
 	{
 		Engine.Reset();
-		GameObject o = new GameObject("npc");
-		o.AddComponent<CharacterController>();
-		o.AddComponent<Animator>();
+		GameObject o = Body("npc");
 		GFCharacterController c = o.AddComponent<GFCharacterController>();
 		Run(3);
 		Assert.True(o.transform.position == Vector3.zero);

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		Dictionary<int, float> m_values = new();
+		Dictionary<int, float> m_values = new Dictionary<int, float>();
 
 		public static int StringToHash(string name)
 		{
@@ -16,19 +16,79 @@ namespace UnityEngine
 			return h;
 		}
 
-		public float GetFloat(int id) => m_values.TryGetValue(id, out float v) ? v : 0f;
-		public float GetFloat(string name) => GetFloat(StringToHash(name));
-		public void SetFloat(int id, float value) => m_values[id] = value;
-		public void SetFloat(string name, float value) => SetFloat(StringToHash(name), value);
-		public void SetFloat(int id, float value, float dampTime, float deltaTime) => SetFloat(id, dampTime > 0f ? value + (GetFloat(id) - value) * MathF.Exp(-deltaTime / dampTime) : value);
-		public void SetFloat(string name, float value, float dampTime, float deltaTime) => SetFloat(StringToHash(name), value, dampTime, deltaTime);
-		public int GetInteger(int id) => (int)GetFloat(id);
-		public int GetInteger(string name) => (int)GetFloat(name);
-		public void SetInteger(int id, int value) => SetFloat(id, value);
-		public void SetInteger(string name, int value) => SetFloat(name, value);
-		public bool GetBool(int id) => GetFloat(id) != 0f;
-		public bool GetBool(string name) => GetFloat(name) != 0f;
-		public void SetBool(int id, bool value) => SetFloat(id, value ? 1f : 0f);
-		public void SetBool(string name, bool value) => SetFloat(name, value ? 1f : 0f);
+		public float GetFloat(int id)
+		{
+			float v;
+			if (m_values.TryGetValue(id, out v))
+				return v;
+			return 0f;
+		}
+
+		public float GetFloat(string name)
+		{
+			return GetFloat(StringToHash(name));
+		}
+
+		public void SetFloat(int id, float value)
+		{
+			m_values[id] = value;
+		}
+
+		public void SetFloat(string name, float value)
+		{
+			SetFloat(StringToHash(name), value);
+		}
+
+		public void SetFloat(int id, float value, float dampTime, float deltaTime)
+		{
+			if (dampTime > 0f)
+				value += (GetFloat(id) - value) * MathF.Exp(-deltaTime / dampTime);
+			SetFloat(id, value);
+		}
+
+		public void SetFloat(string name, float value, float dampTime, float deltaTime)
+		{
+			SetFloat(StringToHash(name), value, dampTime, deltaTime);
+		}
+
+		public int GetInteger(int id)
+		{
+			return (int)GetFloat(id);
+		}
+
+		public int GetInteger(string name)
+		{
+			return (int)GetFloat(name);
+		}
+
+		public void SetInteger(int id, int value)
+		{
+			SetFloat(id, value);
+		}
+
+		public void SetInteger(string name, int value)
+		{
+			SetFloat(name, value);
+		}
+
+		public bool GetBool(int id)
+		{
+			return GetFloat(id) != 0f;
+		}
+
+		public bool GetBool(string name)
+		{
+			return GetFloat(name) != 0f;
+		}
+
+		public void SetBool(int id, bool value)
+		{
+			SetFloat(id, value ? 1f : 0f);
+		}
+
+		public void SetBool(string name, bool value)
+		{
+			SetFloat(name, value ? 1f : 0f);
+		}
 	}
 }

@@ -12,16 +12,37 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform platform
+		{
+			get
+			{
+				return RuntimePlatform.LinuxPlayer;
+			}
+		}
+
 		public static int targetFrameRate { get; set; }
 		public static string persistentDataPath { get; set; }
 
-		static Application() => Reset();
+		static Application()
+		{
+			Reset();
+		}
 
-		internal static void Reset() => (targetFrameRate, persistentDataPath) = (-1, Path.Combine(Path.GetTempPath(), "UnityEngine"));
+		internal static void Reset()
+		{
+			targetFrameRate = -1;
+			persistentDataPath = Path.Combine(Path.GetTempPath(), "UnityEngine");
+		}
 
-		public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-		public static void Quit() => Engine.quitRequested = true;
+		public static void OpenURL(string url)
+		{
+			Debug.Log("OpenURL " + url);
+		}
+
+		public static void Quit()
+		{
+			Engine.quitRequested = true;
+		}
 	}
 
 	public static class QualitySettings
@@ -29,27 +50,66 @@ namespace UnityEngine
 		public static int vSyncCount { get; set; }
 		public static int antiAliasing { get; set; }
 
-		internal static void Reset() => (vSyncCount, antiAliasing) = (0, 0);
+		internal static void Reset()
+		{
+			vSyncCount = 0;
+			antiAliasing = 0;
+		}
 	}
 
 	public static class Screen
 	{
-		public static int width => 1280;
-		public static int height => 720;
+		public static int width
+		{
+			get
+			{
+				return 1280;
+			}
+		}
+
+		public static int height
+		{
+			get
+			{
+				return 720;
+			}
+		}
 	}
 
 	public static class Debug
 	{
-		public static void Log(object message) => Engine.Write(message, false);
-		public static void LogWarning(object message) => Engine.Write(message, false);
-		public static void LogError(object message) => Engine.Write(message, true);
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) => Log("DrawLine " + start + " " + end + " " + color);
+		public static void Log(object message)
+		{
+			Engine.Write(message, false);
+		}
+
+		public static void LogWarning(object message)
+		{
+			Engine.Write(message, false);
+		}
+
+		public static void LogError(object message)
+		{
+			Engine.Write(message, true);
+		}
+
+		public static void DrawLine(Vector3 start, Vector3 end, Color color)
+		{
+			Log("DrawLine " + start + " " + end + " " + color);
+		}
 	}
 
 	public class WWW
 	{
-		public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
-		public static string UnEscapeURL(string s) => WebUtility.UrlDecode(s);
+		public static string EscapeURL(string s)
+		{
+			return WebUtility.UrlEncode(s);
+		}
+
+		public static string UnEscapeURL(string s)
+		{
+			return WebUtility.UrlDecode(s);
+		}
 	}
 
 	public static class GUILayout
@@ -63,7 +123,10 @@ namespace UnityEngine
 	{
 		public readonly string tooltip;
 
-		public TooltipAttribute(string tooltip) => this.tooltip = tooltip;
+		public TooltipAttribute(string tooltip)
+		{
+			this.tooltip = tooltip;
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -71,7 +134,10 @@ namespace UnityEngine
 	{
 		internal Type m_type;
 
-		public RequireComponent(Type requiredComponent) => m_type = requiredComponent;
+		public RequireComponent(Type requiredComponent)
+		{
+			m_type = requiredComponent;
+		}
 	}
 
 	public class SerializeField : Attribute

@@ -6,10 +6,26 @@ namespace UnityEngine
 		public int samples { get; private set; }
 		public int frequency { get; private set; }
 		public int channels { get; private set; }
-		public float length => frequency > 0 ? (float)samples / frequency : 0f;
 
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-			new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+		public float length
+		{
+			get
+			{
+				if (frequency > 0)
+					return (float)samples / frequency;
+				return 0f;
+			}
+		}
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			AudioClip clip = new AudioClip();
+			clip.name = name;
+			clip.samples = lengthSamples;
+			clip.channels = channels;
+			clip.frequency = frequency;
+			return clip;
+		}
 	}
 
 	public class AudioSource : Behaviour
@@ -22,9 +38,43 @@ namespace UnityEngine
 		public float panStereo { get; set; }
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;
-		public bool isPlaying => Sync().m_playing;
-		public float time { get => Sync().m_time; set => Sync().m_time = value; }
-		public int timeSamples { get => clip ? (int)(time * clip.frequency) : 0; set => time = clip ? (float)value / clip.frequency : 0f; }
+
+		public bool isPlaying
+		{
+			get
+			{
+				return Sync().m_playing;
+			}
+		}
+
+		public float time
+		{
+			get
+			{
+				return Sync().m_time;
+			}
+			set
+			{
+				Sync().m_time = value;
+			}
+		}
+
+		public int timeSamples
+		{
+			get
+			{
+				if (clip)
+					return (int)(time * clip.frequency);
+				return 0;
+			}
+			set
+			{
+				if (clip)
+					time = (float)value / clip.frequency;
+				else
+					time = 0f;
+			}
+		}
 
 		public void Play()
 		{
@@ -36,7 +86,11 @@ namespace UnityEngine
 			Debug.Log("play " + clip.name);
 		}
 
-		public void Stop() => (m_playing, m_time) = (false, 0f);
+		public void Stop()
+		{
+			m_playing = false;
+			m_time = 0f;
+		}
 
 		internal override void OnAwake()
 		{

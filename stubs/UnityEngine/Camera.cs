@@ -6,14 +6,30 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
+		public static Camera main
+		{
+			get
+			{
+				return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
+			}
+		}
 
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
-		public float aspect => (float)Screen.width / Screen.height;
 
-		float HalfHeight(float depth) => MathF.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth;
+		public float aspect
+		{
+			get
+			{
+				return (float)Screen.width / Screen.height;
+			}
+		}
+
+		float HalfHeight(float depth)
+		{
+			return MathF.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth;
+		}
 
 		public Vector3 ViewportToWorldPoint(Vector3 v)
 		{
@@ -28,7 +44,10 @@ namespace UnityEngine
 			return new Vector3((p.x / (h * aspect) + 1f) * 0.5f, (p.y / h + 1f) * 0.5f, p.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 s) => ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z));
+		public Vector3 ScreenToWorldPoint(Vector3 s)
+		{
+			return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z));
+		}
 
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{

@@ -14,13 +14,19 @@ namespace UnityEngine
 
 		public CollisionFlags Move(Vector3 motion)
 		{
-			Vector3 from = transform.position, to = from + motion;
+			Vector3 from = transform.position;
+			Vector3 to = from + motion;
 			isGrounded = to.y <= 0f;
 			if (isGrounded)
 				to.y = 0f;
 			transform.position = to;
-			velocity = Time.deltaTime > 0f ? (to - from) / Time.deltaTime : Vector3.zero;
-			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
+			if (Time.deltaTime > 0f)
+				velocity = (to - from) / Time.deltaTime;
+			else
+				velocity = Vector3.zero;
+			if (isGrounded)
+				return CollisionFlags.Below;
+			return CollisionFlags.None;
 		}
 	}
 }

@@ -7,24 +7,111 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 
-		public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+		public Color(float r, float g, float b, float a)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
 
-		public static Color black => new(0f, 0f, 0f);
-		public static Color white => new(1f, 1f, 1f);
-		public static Color clear => new(0f, 0f, 0f, 0f);
-		public static Color red => new(1f, 0f, 0f);
-		public static Color green => new(0f, 1f, 0f);
-		public static Color blue => new(0f, 0f, 1f);
-		public static Color gray => new(0.5f, 0.5f, 0.5f);
+		public Color(float r, float g, float b) : this(r, g, b, 1f)
+		{
+		}
 
-		public static Color operator *(Color c, float d) => new(c.r * d, c.g * d, c.b * d, c.a * d);
-		public static Color operator *(float d, Color c) => c * d;
-		public static Color operator *(Color x, Color y) => new(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-		public static bool operator ==(Color x, Color y) => new Vector2(x.r - y.r, x.g - y.g).sqrMagnitude + new Vector2(x.b - y.b, x.a - y.a).sqrMagnitude < 1e-10f;
-		public static bool operator !=(Color x, Color y) => !(x == y);
-		public override bool Equals(object o) => o is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
-		public override int GetHashCode() => System.HashCode.Combine(r, g, b, a);
+		public static Color black
+		{
+			get
+			{
+				return new Color(0f, 0f, 0f);
+			}
+		}
+
+		public static Color white
+		{
+			get
+			{
+				return new Color(1f, 1f, 1f);
+			}
+		}
+
+		public static Color clear
+		{
+			get
+			{
+				return new Color(0f, 0f, 0f, 0f);
+			}
+		}
+
+		public static Color red
+		{
+			get
+			{
+				return new Color(1f, 0f, 0f);
+			}
+		}
+
+		public static Color green
+		{
+			get
+			{
+				return new Color(0f, 1f, 0f);
+			}
+		}
+
+		public static Color blue
+		{
+			get
+			{
+				return new Color(0f, 0f, 1f);
+			}
+		}
+
+		public static Color gray
+		{
+			get
+			{
+				return new Color(0.5f, 0.5f, 0.5f);
+			}
+		}
+
+		public static Color operator *(Color c, float d)
+		{
+			return new Color(c.r * d, c.g * d, c.b * d, c.a * d);
+		}
+
+		public static Color operator *(float d, Color c)
+		{
+			return c * d;
+		}
+
+		public static Color operator *(Color x, Color y)
+		{
+			return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
+		}
+
+		public static bool operator ==(Color x, Color y)
+		{
+			return new Vector2(x.r - y.r, x.g - y.g).sqrMagnitude + new Vector2(x.b - y.b, x.a - y.a).sqrMagnitude < 1e-10f;
+		}
+
+		public static bool operator !=(Color x, Color y)
+		{
+			return !(x == y);
+		}
+
+		public override bool Equals(object o)
+		{
+			if (!(o is Color))
+				return false;
+			Color c = (Color)o;
+			return r == c.r && g == c.g && b == c.b && a == c.a;
+		}
+
+		public override int GetHashCode()
+		{
+			return System.HashCode.Combine(r, g, b, a);
+		}
 
 		public static Color Lerp(Color x, Color y, float t)
 		{
@@ -32,19 +119,62 @@ namespace UnityEngine
 			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
 		}
 
-		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+		public override string ToString()
+		{
+			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+		}
 	}
 
 	public struct Rect
 	{
 		public float x, y, width, height;
 
-		public Rect(float x, float y, float width, float height) => (this.x, this.y, this.width, this.height) = (x, y, width, height);
+		public Rect(float x, float y, float width, float height)
+		{
+			this.x = x;
+			this.y = y;
+			this.width = width;
+			this.height = height;
+		}
 
-		public Vector2 center => new(x + width / 2f, y + height / 2f);
-		public float xMin => x;
-		public float xMax => x + width;
-		public float yMin => y;
-		public float yMax => y + height;
+		public Vector2 center
+		{
+			get
+			{
+				return new Vector2(x + width / 2f, y + height / 2f);
+			}
+		}
+
+		public float xMin
+		{
+			get
+			{
+				return x;
+			}
+		}
+
+		public float xMax
+		{
+			get
+			{
+				return x + width;
+			}
+		}
+
+		public float yMin
+		{
+			get
+			{
+				return y;
+			}
+		}
+
+		public float yMax
+		{
+			get
+			{
+				return y + height;
+			}
+		}
 	}
 }

@@ -8,17 +8,75 @@ namespace UnityEngine
 		internal GameObject m_gameObject;
 		internal bool m_awoken;
 
-		public GameObject gameObject => m_gameObject;
-		public Transform transform => m_gameObject.transform;
-		public override string name { get => m_gameObject.name; set => m_gameObject.name = value; }
-		public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
+		public GameObject gameObject
+		{
+			get
+			{
+				return m_gameObject;
+			}
+		}
 
-		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
-		public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string methodName, object value = null) => m_gameObject.SendMessage(methodName, value);
+		public Transform transform
+		{
+			get
+			{
+				return m_gameObject.transform;
+			}
+		}
+
+		public override string name
+		{
+			get
+			{
+				return m_gameObject.name;
+			}
+			set
+			{
+				m_gameObject.name = value;
+			}
+		}
+
+		public string tag
+		{
+			get
+			{
+				return m_gameObject.tag;
+			}
+			set
+			{
+				m_gameObject.tag = value;
+			}
+		}
+
+		public T GetComponent<T>()
+		{
+			return m_gameObject.GetComponent<T>();
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return m_gameObject.GetComponent(type);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return m_gameObject.GetComponents<T>();
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive = false)
+		{
+			return m_gameObject.GetComponentInChildren<T>(includeInactive);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			return m_gameObject.GetComponentsInChildren<T>(includeInactive);
+		}
+
+		public void SendMessage(string methodName, object value = null)
+		{
+			m_gameObject.SendMessage(methodName, value);
+		}
 
 		internal virtual void OnAwake()
 		{
@@ -36,6 +94,13 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isActiveAndEnabled => this && enabled && gameObject.activeInHierarchy;
+
+		public bool isActiveAndEnabled
+		{
+			get
+			{
+				return this && enabled && gameObject.activeInHierarchy;
+			}
+		}
 	}
 }

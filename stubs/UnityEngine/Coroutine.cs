@@ -12,13 +12,29 @@ namespace UnityEngine
 	{
 		internal float m_seconds;
 
-		public WaitForSeconds(float seconds) => m_seconds = seconds;
+		public WaitForSeconds(float seconds)
+		{
+			m_seconds = seconds;
+		}
 	}
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone => true;
-		public float progress => 1f;
+		public bool isDone
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		public float progress
+		{
+			get
+			{
+				return 1f;
+			}
+		}
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -30,15 +46,25 @@ namespace UnityEngine
 		float m_until;
 		int m_frame;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine) => (m_owner, m_routine) = (owner, routine);
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			m_owner = owner;
+			m_routine = routine;
+		}
 
 		internal void Tick()
 		{
 			if (m_done)
 				return;
 			if (!m_owner || !m_owner.gameObject.activeInHierarchy)
+			{
 				m_done = true;
-			else if (Time.frameCount > m_frame && Time.time >= m_until && !(m_wait is Coroutine c && !c.m_done))
+				return;
+			}
+			Coroutine wait = m_wait as Coroutine;
+			if (wait != null && !wait.m_done)
+				return;
+			if (Time.frameCount > m_frame && Time.time >= m_until)
 				Next();
 		}
 
@@ -58,8 +84,13 @@ namespace UnityEngine
 				return;
 			m_wait = m_routine.Current;
 			m_frame = Time.frameCount;
-			m_until = m_wait is WaitForSeconds w ? Time.time + w.m_seconds : float.MinValue;
-			if (m_wait is IEnumerator nested)
+			WaitForSeconds seconds = m_wait as WaitForSeconds;
+			if (seconds != null)
+				m_until = Time.time + seconds.m_seconds;
+			else
+				m_until = float.MinValue;
+			IEnumerator nested = m_wait as IEnumerator;
+			if (nested != null)
 				m_wait = m_owner.StartCoroutine(nested);
 		}
 	}

@@ -9,9 +9,9 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		internal static List<GameObject> m_objects = new();
-		internal static List<MonoBehaviour> m_behaviours = new();
-		internal static List<Coroutine> m_coroutines = new();
+		internal static List<GameObject> m_objects = new List<GameObject>();
+		internal static List<MonoBehaviour> m_behaviours = new List<MonoBehaviour>();
+		internal static List<Coroutine> m_coroutines = new List<Coroutine>();
 		internal static List<Component> m_pending;
 		static Dictionary<(Type, string), MethodInfo> m_methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -28,22 +28,50 @@ namespace UnityEngine
 			m_coroutines.Clear();
 			m_pending = null;
 			SceneManager.Reset();
-			Time.time = Time.deltaTime = 0f;
+			Time.time = 0f;
+			Time.deltaTime = 0f;
 			Time.frameCount = 0;
 			Input.Reset();
-			paused = quitRequested = false;
+			paused = false;
+			quitRequested = false;
 			log.Clear();
 			Application.Reset();
 			QualitySettings.Reset();
 			RenderSettings.Reset();
 		}
 
-		public static void RegisterScene(string name, Action build) => SceneManager.m_builders[name] = build;
-		public static void LoadScene(string name) => SceneManager.Load(name, LoadSceneMode.Single);
-		public static void SetKey(KeyCode key, bool held) => Input.Set(key, held);
-		public static void SetAxis(string name, float value) => Input.m_axes[name] = value;
-		public static void SetMouse(Vector3 position, bool held) => (Input.mousePosition, Input.m_nextMouse) = (position, held);
-		public static void SetTouches(params Touch[] touches) => Input.m_nextTouches = (Touch[])(touches ?? new Touch[0]).Clone();
+		public static void RegisterScene(string name, Action build)
+		{
+			SceneManager.m_builders[name] = build;
+		}
+
+		public static void LoadScene(string name)
+		{
+			SceneManager.Load(name, LoadSceneMode.Single);
+		}
+
+		public static void SetKey(KeyCode key, bool held)
+		{
+			Input.Set(key, held);
+		}
+
+		public static void SetAxis(string name, float value)
+		{
+			Input.m_axes[name] = value;
+		}
+
+		public static void SetMouse(Vector3 position, bool held)
+		{
+			Input.mousePosition = position;
+			Input.m_nextMouse = held;
+		}
+
+		public static void SetTouches(params Touch[] touches)
+		{
+			if (touches == null)
+				touches = new Touch[0];
+			Input.m_nextTouches = (Touch[])touches.Clone();
+		}
 
 		public static void Step(float deltaTime)
 		{
@@ -61,7 +89,8 @@ namespace UnityEngine
 				if (!b.m_started && b.m_awoken && b.isActiveAndEnabled)
 				{
 					b.m_started = true;
-					if (Call(b, "Start") is IEnumerator routine)
+					IEnumerator routine = Call(b, "Start") as IEnumerator;
+					if (routine != null)
 						b.StartCoroutine(routine);
 				}
 			}
@@ -113,7 +142,8 @@ namespace UnityEngine
 
 		internal static MethodInfo Find(Type type, string name)
 		{
-			if (m_methods.TryGetValue((type, name), out MethodInfo found))
+			MethodInfo found;
+			if (m_methods.TryGetValue((type, name), out found))
 				return found;
 			for (Type t = type; found == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
 			{
@@ -123,15 +153,21 @@ namespace UnityEngine
 						found = m;
 				}
 			}
-			return m_methods[(type, name)] = found;
+			m_methods[(type, name)] = found;
+			return found;
 		}
 
 		internal static object Call(MonoBehaviour b, string name, object arg = null)
 		{
 			MethodInfo m = Find(b.GetType(), name);
+			if (m == null)
+				return null;
+			object[] args = null;
+			if (m.GetParameters().Length > 0)
+				args = new object[] { arg };
 			try
 			{
-				return m?.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
+				return m.Invoke(b, args);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -144,7 +180,10 @@ namespace UnityEngine
 		{
 			string line = message == null ? "Null" : message.ToString();
 			log.Add(line);
-			(error ? Console.Error : Console.Out).WriteLine(line);
+			if (error)
+				Console.Error.WriteLine(line);
+			else
+				Console.Out.WriteLine(line);
 		}
 	}
 

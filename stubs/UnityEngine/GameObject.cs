@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public sealed class GameObject : Object
 	{
-		internal List<Component> m_components = new();
+		internal List<Component> m_components = new List<Component>();
 		internal SceneData m_scene = SceneManager.m_building ?? SceneManager.m_active;
 		bool m_active = true;
 
@@ -27,9 +27,30 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 		public string tag { get; set; } = "Untagged";
-		public Scene scene => new(transform.root.gameObject.m_scene);
-		public bool activeSelf => m_active;
-		public bool activeInHierarchy => !m_destroyed && m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+		public Scene scene
+		{
+			get
+			{
+				return new Scene(transform.root.gameObject.m_scene);
+			}
+		}
+
+		public bool activeSelf
+		{
+			get
+			{
+				return m_active;
+			}
+		}
+
+		public bool activeInHierarchy
+		{
+			get
+			{
+				return !m_destroyed && m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+			}
+		}
 
 		public void SetActive(bool value)
 		{
@@ -49,7 +70,10 @@ namespace UnityEngine
 			}
 		}
 
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
 
 		public Component AddComponent(Type type)
 		{
@@ -61,16 +85,31 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = this;
 			m_components.Add(c);
-			if (c is MonoBehaviour b)
-				Engine.m_behaviours.Add(b);
+			if (c is MonoBehaviour)
+				Engine.m_behaviours.Add((MonoBehaviour)c);
 			Engine.Awake(c);
 			return c;
 		}
 
-		public T GetComponent<T>() => m_components.OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type type) => m_components.Find(type.IsInstanceOfType);
-		public T[] GetComponents<T>() => m_components.OfType<T>().ToArray();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+		public T GetComponent<T>()
+		{
+			return m_components.OfType<T>().FirstOrDefault();
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return m_components.Find(type.IsInstanceOfType);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return m_components.OfType<T>().ToArray();
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive = false)
+		{
+			return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{

@@ -25,21 +25,57 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static HashSet<KeyCode> m_next = new(), m_held = new(), m_down = new();
+		static HashSet<KeyCode> m_next = new HashSet<KeyCode>();
+		static HashSet<KeyCode> m_held = new HashSet<KeyCode>();
+		static HashSet<KeyCode> m_down = new HashSet<KeyCode>();
 		static bool m_mouse, m_mouseDown;
 		static Touch[] m_touches = new Touch[0];
-		internal static Dictionary<string, float> m_axes = new();
+		internal static Dictionary<string, float> m_axes = new Dictionary<string, float>();
 		internal static bool m_nextMouse;
 		internal static Touch[] m_nextTouches = new Touch[0];
 
 		public static Vector3 mousePosition { get; internal set; }
-		public static int touchCount => m_touches.Length;
-		public static Touch GetTouch(int index) => m_touches[index];
-		public static bool GetKey(KeyCode key) => m_held.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => m_down.Contains(key);
-		public static float GetAxis(string axisName) => m_axes.TryGetValue(axisName, out float v) ? v : 0f;
-		public static bool GetMouseButton(int button) => button == 0 && m_mouse;
-		public static bool GetMouseButtonDown(int button) => button == 0 && m_mouseDown;
+
+		public static int touchCount
+		{
+			get
+			{
+				return m_touches.Length;
+			}
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			return m_touches[index];
+		}
+
+		public static bool GetKey(KeyCode key)
+		{
+			return m_held.Contains(key);
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return m_down.Contains(key);
+		}
+
+		public static float GetAxis(string axisName)
+		{
+			float v;
+			if (m_axes.TryGetValue(axisName, out v))
+				return v;
+			return 0f;
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return button == 0 && m_mouse;
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return button == 0 && m_mouseDown;
+		}
 
 		internal static void Set(KeyCode key, bool held)
 		{
@@ -65,9 +101,12 @@ namespace UnityEngine
 			m_held.Clear();
 			m_down.Clear();
 			m_axes.Clear();
-			m_mouse = m_mouseDown = m_nextMouse = false;
+			m_mouse = false;
+			m_mouseDown = false;
+			m_nextMouse = false;
 			mousePosition = Vector3.zero;
-			m_touches = m_nextTouches = new Touch[0];
+			m_nextTouches = new Touch[0];
+			m_touches = m_nextTouches;
 		}
 	}
 }

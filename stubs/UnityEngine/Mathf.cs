@@ -5,43 +5,179 @@ namespace UnityEngine
 {
 	public static class Mathf
 	{
-		public const float PI = MathF.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI, Epsilon = float.Epsilon;
+		public const float PI = MathF.PI;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 180f / PI;
+		public const float Epsilon = float.Epsilon;
 
-		public static float Abs(float f) => MathF.Abs(f);
-		public static int Abs(int i) => Math.Abs(i);
-		public static float Min(float a, float b) => a < b ? a : b;
-		public static int Min(int a, int b) => a < b ? a : b;
-		public static float Max(float a, float b) => a > b ? a : b;
-		public static int Max(int a, int b) => a > b ? a : b;
-		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
-		public static float Clamp01(float v) => Clamp(v, 0f, 1f);
-		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0f;
-		public static float MoveTowards(float current, float target, float maxDelta) => Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		public static float Sqrt(float f) => MathF.Sqrt(f);
-		public static float Pow(float f, float p) => MathF.Pow(f, p);
-		public static float Exp(float p) => MathF.Exp(p);
-		public static float Sin(float f) => MathF.Sin(f);
-		public static float Cos(float f) => MathF.Cos(f);
-		public static float Tan(float f) => MathF.Tan(f);
-		public static float Acos(float f) => MathF.Acos(f);
-		public static float Asin(float f) => MathF.Asin(f);
-		public static float Atan2(float y, float x) => MathF.Atan2(y, x);
-		public static float Floor(float f) => MathF.Floor(f);
-		public static float Ceil(float f) => MathF.Ceiling(f);
-		public static float Round(float f) => MathF.Round(f);
-		public static int FloorToInt(float f) => (int)MathF.Floor(f);
-		public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
-		public static int RoundToInt(float f) => (int)MathF.Round(f);
-		public static float Sign(float f) => f >= 0f ? 1f : -1f;
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
+		public static float Abs(float f)
+		{
+			return MathF.Abs(f);
+		}
+
+		public static int Abs(int i)
+		{
+			return Math.Abs(i);
+		}
+
+		public static float Min(float a, float b)
+		{
+			return a < b ? a : b;
+		}
+
+		public static int Min(int a, int b)
+		{
+			return a < b ? a : b;
+		}
+
+		public static float Max(float a, float b)
+		{
+			return a > b ? a : b;
+		}
+
+		public static int Max(int a, int b)
+		{
+			return a > b ? a : b;
+		}
+
+		public static float Clamp(float v, float min, float max)
+		{
+			if (v < min)
+				return min;
+			if (v > max)
+				return max;
+			return v;
+		}
+
+		public static int Clamp(int v, int min, int max)
+		{
+			if (v < min)
+				return min;
+			if (v > max)
+				return max;
+			return v;
+		}
+
+		public static float Clamp01(float v)
+		{
+			return Clamp(v, 0f, 1f);
+		}
+
+		public static float Lerp(float a, float b, float t)
+		{
+			return a + (b - a) * Clamp01(t);
+		}
+
+		public static float InverseLerp(float a, float b, float v)
+		{
+			if (a != b)
+				return Clamp01((v - a) / (b - a));
+			return 0f;
+		}
+
+		public static float MoveTowards(float current, float target, float maxDelta)
+		{
+			if (Abs(target - current) <= maxDelta)
+				return target;
+			return current + Sign(target - current) * maxDelta;
+		}
+
+		public static float Sqrt(float f)
+		{
+			return MathF.Sqrt(f);
+		}
+
+		public static float Pow(float f, float p)
+		{
+			return MathF.Pow(f, p);
+		}
+
+		public static float Exp(float p)
+		{
+			return MathF.Exp(p);
+		}
+
+		public static float Sin(float f)
+		{
+			return MathF.Sin(f);
+		}
+
+		public static float Cos(float f)
+		{
+			return MathF.Cos(f);
+		}
+
+		public static float Tan(float f)
+		{
+			return MathF.Tan(f);
+		}
+
+		public static float Acos(float f)
+		{
+			return MathF.Acos(f);
+		}
+
+		public static float Asin(float f)
+		{
+			return MathF.Asin(f);
+		}
+
+		public static float Atan2(float y, float x)
+		{
+			return MathF.Atan2(y, x);
+		}
+
+		public static float Floor(float f)
+		{
+			return MathF.Floor(f);
+		}
+
+		public static float Ceil(float f)
+		{
+			return MathF.Ceiling(f);
+		}
+
+		public static float Round(float f)
+		{
+			return MathF.Round(f);
+		}
+
+		public static int FloorToInt(float f)
+		{
+			return (int)MathF.Floor(f);
+		}
+
+		public static int CeilToInt(float f)
+		{
+			return (int)MathF.Ceiling(f);
+		}
+
+		public static int RoundToInt(float f)
+		{
+			return (int)MathF.Round(f);
+		}
+
+		public static float Sign(float f)
+		{
+			return f >= 0f ? 1f : -1f;
+		}
+
+		public static bool Approximately(float a, float b)
+		{
+			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
+		}
+
+		public static float Repeat(float t, float length)
+		{
+			return Clamp(t - Floor(t / length) * length, 0f, length);
+		}
 
 		public static float DeltaAngle(float current, float target)
 		{
 			float d = Repeat(target - current, 360f);
-			return d > 180f ? d - 360f : d;
+			if (d > 180f)
+				return d - 360f;
+			return d;
 		}
 	}
 
@@ -49,9 +185,29 @@ namespace UnityEngine
 	{
 		static System.Random m_random = new System.Random();
 
-		public static void InitState(int seed) => m_random = new System.Random(seed);
-		public static float value => (float)(m_random.Next() / (double)(int.MaxValue - 1));
-		public static float Range(float min, float max) => min + (max - min) * value;
-		public static int Range(int min, int max) => max > min ? m_random.Next(min, max) : min;
+		public static void InitState(int seed)
+		{
+			m_random = new System.Random(seed);
+		}
+
+		public static float value
+		{
+			get
+			{
+				return (float)(m_random.Next() / (double)(int.MaxValue - 1));
+			}
+		}
+
+		public static float Range(float min, float max)
+		{
+			return min + (max - min) * value;
+		}
+
+		public static int Range(int min, int max)
+		{
+			if (max > min)
+				return m_random.Next(min, max);
+			return min;
+		}
 	}
 }

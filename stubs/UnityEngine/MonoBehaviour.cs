@@ -8,7 +8,10 @@ namespace UnityEngine
 	{
 		internal bool m_started;
 
-		internal override void OnAwake() => Engine.Call(this, "Awake");
+		internal override void OnAwake()
+		{
+			Engine.Call(this, "Awake");
+		}
 
 		public Coroutine StartCoroutine(string methodName)
 		{

@@ -13,7 +13,10 @@ namespace UnityEngine
 
 		public virtual string name { get; set; } = "";
 
-		public int GetInstanceID() => m_id;
+		public int GetInstanceID()
+		{
+			return m_id;
+		}
 
 		public static void Destroy(Object obj)
 		{
@@ -21,7 +24,10 @@ namespace UnityEngine
 				obj.DestroyNow();
 		}
 
-		internal virtual void DestroyNow() => m_destroyed = true;
+		internal virtual void DestroyNow()
+		{
+			m_destroyed = true;
+		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
@@ -30,8 +36,8 @@ namespace UnityEngine
 			{
 				if (!go.activeInHierarchy)
 					continue;
-				if (go is T t)
-					found.Add(t);
+				if (go is T)
+					found.Add(go as T);
 				found.AddRange(go.m_components.OfType<T>());
 			}
 			return found.ToArray();
@@ -39,14 +45,36 @@ namespace UnityEngine
 
 		public static bool operator ==(Object a, Object b)
 		{
-			bool aNull = a is null || a.m_destroyed, bNull = b is null || b.m_destroyed;
-			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
+			bool aNull = ReferenceEquals(a, null) || a.m_destroyed;
+			bool bNull = ReferenceEquals(b, null) || b.m_destroyed;
+			if (aNull || bNull)
+				return aNull && bNull;
+			return ReferenceEquals(a, b);
 		}
 
-		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => o != null;
-		public override bool Equals(object o) => ReferenceEquals(this, o);
-		public override int GetHashCode() => m_id;
-		public override string ToString() => name;
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public static implicit operator bool(Object o)
+		{
+			return o != null;
+		}
+
+		public override bool Equals(object o)
+		{
+			return ReferenceEquals(this, o);
+		}
+
+		public override int GetHashCode()
+		{
+			return m_id;
+		}
+
+		public override string ToString()
+		{
+			return name;
+		}
 	}
 }

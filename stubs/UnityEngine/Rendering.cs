@@ -6,12 +6,39 @@ namespace UnityEngine
 		Material[] m_materials = new Material[0];
 
 		public bool enabled { get; set; } = true;
-		public Material[] sharedMaterials { get => (Material[])m_materials.Clone(); set => m_materials = (Material[])value.Clone(); }
-		public Material material { get => Own(0); set => sharedMaterial = value; }
+
+		public Material[] sharedMaterials
+		{
+			get
+			{
+				return (Material[])m_materials.Clone();
+			}
+			set
+			{
+				m_materials = (Material[])value.Clone();
+			}
+		}
+
+		public Material material
+		{
+			get
+			{
+				return Own(0);
+			}
+			set
+			{
+				sharedMaterial = value;
+			}
+		}
 
 		public Material sharedMaterial
 		{
-			get => m_materials.Length > 0 ? m_materials[0] : null;
+			get
+			{
+				if (m_materials.Length > 0)
+					return m_materials[0];
+				return null;
+			}
 			set
 			{
 				if (m_materials.Length == 0)
@@ -28,7 +55,10 @@ namespace UnityEngine
 					Own(i);
 				return sharedMaterials;
 			}
-			set => sharedMaterials = value;
+			set
+			{
+				sharedMaterials = value;
+			}
 		}
 
 		Material Own(int index)
@@ -36,8 +66,10 @@ namespace UnityEngine
 			Material m = index < m_materials.Length ? m_materials[index] : null;
 			if (m && m.m_owner != this)
 			{
-				m = m_materials[index] = new Material(m) { m_owner = this };
+				m = new Material(m);
+				m.m_owner = this;
 				m.name += " (Instance)";
+				m_materials[index] = m;
 			}
 			return m;
 		}
@@ -51,8 +83,18 @@ namespace UnityEngine
 	{
 		internal Renderer m_owner;
 
-		public Material(Shader shader) => this.shader = shader;
-		public Material(Material source) => (name, shader, color, renderQueue) = (source.name, source.shader, source.color, source.renderQueue);
+		public Material(Shader shader)
+		{
+			this.shader = shader;
+		}
+
+		public Material(Material source)
+		{
+			name = source.name;
+			shader = source.shader;
+			color = source.color;
+			renderQueue = source.renderQueue;
+		}
 
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
@@ -61,7 +103,12 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		public static Shader Find(string name) => new Shader { name = name };
+		public static Shader Find(string name)
+		{
+			Shader shader = new Shader();
+			shader.name = name;
+			return shader;
+		}
 	}
 
 	public class Light : Behaviour
@@ -76,11 +123,16 @@ namespace UnityEngine
 		public static float fogDensity;
 		public static bool fog;
 
-		static RenderSettings() => Reset();
+		static RenderSettings()
+		{
+			Reset();
+		}
 
 		internal static void Reset()
 		{
-			ambientSkyColor = ambientEquatorColor = ambientGroundColor = Color.black;
+			ambientSkyColor = Color.black;
+			ambientEquatorColor = Color.black;
+			ambientGroundColor = Color.black;
 			fogColor = Color.gray;
 			fogDensity = 0.01f;
 			fog = false;

@@ -19,15 +19,57 @@ namespace UnityEngine.SceneManagement
 	{
 		internal SceneData m_data;
 
-		internal Scene(SceneData data) => m_data = data;
+		internal Scene(SceneData data)
+		{
+			m_data = data;
+		}
 
-		public string name => m_data?.name;
-		public bool isLoaded => m_data != null && m_data.loaded;
-		public bool IsValid() => isLoaded;
-		public static bool operator ==(Scene a, Scene b) => a.m_data == b.m_data;
-		public static bool operator !=(Scene a, Scene b) => a.m_data != b.m_data;
-		public override bool Equals(object o) => o is Scene s && s == this;
-		public override int GetHashCode() => m_data?.GetHashCode() ?? 0;
+		public string name
+		{
+			get
+			{
+				if (m_data == null)
+					return null;
+				return m_data.name;
+			}
+		}
+
+		public bool isLoaded
+		{
+			get
+			{
+				return m_data != null && m_data.loaded;
+			}
+		}
+
+		public bool IsValid()
+		{
+			return isLoaded;
+		}
+
+		public static bool operator ==(Scene a, Scene b)
+		{
+			return a.m_data == b.m_data;
+		}
+
+		public static bool operator !=(Scene a, Scene b)
+		{
+			return a.m_data != b.m_data;
+		}
+
+		public override bool Equals(object o)
+		{
+			if (!(o is Scene))
+				return false;
+			return (Scene)o == this;
+		}
+
+		public override int GetHashCode()
+		{
+			if (m_data == null)
+				return 0;
+			return m_data.GetHashCode();
+		}
 
 		public GameObject[] GetRootGameObjects()
 		{
@@ -38,14 +80,32 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		internal static Dictionary<string, Action> m_builders = new();
+		internal static Dictionary<string, Action> m_builders = new Dictionary<string, Action>();
 		internal static SceneData m_active, m_building;
-		static List<SceneData> m_loaded = new();
+		static List<SceneData> m_loaded = new List<SceneData>();
 
-		public static int sceneCount => m_loaded.Count;
-		public static Scene GetSceneAt(int index) => new(m_loaded[index]);
-		public static Scene GetActiveScene() => new(m_active);
-		public static Scene GetSceneByName(string name) => new(m_loaded.Find(s => s.name == name));
+		public static int sceneCount
+		{
+			get
+			{
+				return m_loaded.Count;
+			}
+		}
+
+		public static Scene GetSceneAt(int index)
+		{
+			return new Scene(m_loaded[index]);
+		}
+
+		public static Scene GetActiveScene()
+		{
+			return new Scene(m_active);
+		}
+
+		public static Scene GetSceneByName(string name)
+		{
+			return new Scene(m_loaded.Find(s => s.name == name));
+		}
 
 		public static bool SetActiveScene(Scene scene)
 		{
@@ -55,7 +115,12 @@ namespace UnityEngine.SceneManagement
 			return true;
 		}
 
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Load(sceneName, mode) ? new AsyncOperation() : null;
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+		{
+			if (Load(sceneName, mode))
+				return new AsyncOperation();
+			return null;
+		}
 
 		public static AsyncOperation UnloadSceneAsync(string sceneName)
 		{
@@ -76,7 +141,8 @@ namespace UnityEngine.SceneManagement
 
 		internal static bool Load(string name, LoadSceneMode mode)
 		{
-			if (!m_builders.TryGetValue(name, out Action build))
+			Action build;
+			if (!m_builders.TryGetValue(name, out build))
 			{
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered");
 				return false;
@@ -86,17 +152,22 @@ namespace UnityEngine.SceneManagement
 				while (m_loaded.Count > 0)
 					UnloadSceneAsync(m_loaded[0].name);
 			}
-			SceneData scene = new SceneData { name = name }, building = m_building;
-			List<Component> pending = Engine.m_pending, added = new List<Component>();
+			SceneData scene = new SceneData();
+			scene.name = name;
+			SceneData building = m_building;
+			List<Component> pending = Engine.m_pending;
+			List<Component> added = new List<Component>();
 			m_loaded.Add(scene);
-			(m_building, Engine.m_pending) = (scene, added);
+			m_building = scene;
+			Engine.m_pending = added;
 			try
 			{
 				build();
 			}
 			finally
 			{
-				(m_building, Engine.m_pending) = (building, pending);
+				m_building = building;
+				Engine.m_pending = pending;
 			}
 			if (mode == LoadSceneMode.Single || m_active == null)
 				m_active = scene;
@@ -109,7 +180,8 @@ namespace UnityEngine.SceneManagement
 		{
 			m_builders.Clear();
 			m_loaded.Clear();
-			m_active = m_building = null;
+			m_active = null;
+			m_building = null;
 		}
 	}
 }

@@ -8,39 +8,182 @@ namespace UnityEngine
 	{
 		public float x, y;
 
-		public Vector2(float x, float y) => (this.x, this.y) = (x, y);
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
 
-		public static Vector2 zero => new(0f, 0f);
-		public static Vector2 one => new(1f, 1f);
-		public static Vector2 up => new(0f, 1f);
-		public static Vector2 down => new(0f, -1f);
-		public static Vector2 left => new(-1f, 0f);
-		public static Vector2 right => new(1f, 0f);
+		public static Vector2 zero
+		{
+			get
+			{
+				return new Vector2(0f, 0f);
+			}
+		}
 
-		public float sqrMagnitude => x * x + y * y;
-		public float magnitude => MathF.Sqrt(sqrMagnitude);
-		public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-		public void Normalize() => this = normalized;
+		public static Vector2 one
+		{
+			get
+			{
+				return new Vector2(1f, 1f);
+			}
+		}
 
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
-		public static Vector2 operator -(Vector2 a, Vector2 b) => new(a.x - b.x, a.y - b.y);
-		public static Vector2 operator -(Vector2 a) => new(-a.x, -a.y);
-		public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => a * d;
-		public static Vector2 operator /(Vector2 a, float d) => new(a.x / d, a.y / d);
-		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
-		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
-		public override bool Equals(object o) => o is Vector2 v && x == v.x && y == v.y;
-		public override int GetHashCode() => HashCode.Combine(x, y);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
+		public static Vector2 up
+		{
+			get
+			{
+				return new Vector2(0f, 1f);
+			}
+		}
 
-		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp01(t);
-		public static Vector2 Scale(Vector2 a, Vector2 b) => new(a.x * b.x, a.y * b.y);
-		public static float Angle(Vector2 from, Vector2 to) => Vector3.Angle(from, to);
+		public static Vector2 down
+		{
+			get
+			{
+				return new Vector2(0f, -1f);
+			}
+		}
 
-		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
+		public static Vector2 left
+		{
+			get
+			{
+				return new Vector2(-1f, 0f);
+			}
+		}
+
+		public static Vector2 right
+		{
+			get
+			{
+				return new Vector2(1f, 0f);
+			}
+		}
+
+		public float sqrMagnitude
+		{
+			get
+			{
+				return x * x + y * y;
+			}
+		}
+
+		public float magnitude
+		{
+			get
+			{
+				return MathF.Sqrt(sqrMagnitude);
+			}
+		}
+
+		public Vector2 normalized
+		{
+			get
+			{
+				if (magnitude > 1e-5f)
+					return this / magnitude;
+				return zero;
+			}
+		}
+
+		public void Normalize()
+		{
+			this = normalized;
+		}
+
+		public static Vector2 operator +(Vector2 a, Vector2 b)
+		{
+			return new Vector2(a.x + b.x, a.y + b.y);
+		}
+
+		public static Vector2 operator -(Vector2 a, Vector2 b)
+		{
+			return new Vector2(a.x - b.x, a.y - b.y);
+		}
+
+		public static Vector2 operator -(Vector2 a)
+		{
+			return new Vector2(-a.x, -a.y);
+		}
+
+		public static Vector2 operator *(Vector2 a, float d)
+		{
+			return new Vector2(a.x * d, a.y * d);
+		}
+
+		public static Vector2 operator *(float d, Vector2 a)
+		{
+			return a * d;
+		}
+
+		public static Vector2 operator /(Vector2 a, float d)
+		{
+			return new Vector2(a.x / d, a.y / d);
+		}
+
+		public static bool operator ==(Vector2 a, Vector2 b)
+		{
+			return (a - b).sqrMagnitude < 1e-10f;
+		}
+
+		public static bool operator !=(Vector2 a, Vector2 b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object o)
+		{
+			if (!(o is Vector2))
+				return false;
+			Vector2 v = (Vector2)o;
+			return x == v.x && y == v.y;
+		}
+
+		public override int GetHashCode()
+		{
+			return HashCode.Combine(x, y);
+		}
+
+		public static implicit operator Vector2(Vector3 v)
+		{
+			return new Vector2(v.x, v.y);
+		}
+
+		public static implicit operator Vector3(Vector2 v)
+		{
+			return new Vector3(v.x, v.y, 0f);
+		}
+
+		public static float Dot(Vector2 a, Vector2 b)
+		{
+			return a.x * b.x + a.y * b.y;
+		}
+
+		public static float Distance(Vector2 a, Vector2 b)
+		{
+			return (a - b).magnitude;
+		}
+
+		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
+		{
+			return a + (b - a) * Mathf.Clamp01(t);
+		}
+
+		public static Vector2 Scale(Vector2 a, Vector2 b)
+		{
+			return new Vector2(a.x * b.x, a.y * b.y);
+		}
+
+		public static float Angle(Vector2 from, Vector2 to)
+		{
+			return Vector3.Angle(from, to);
+		}
+
+		public override string ToString()
+		{
+			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
+		}
 	}
 }
