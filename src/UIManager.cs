@@ -69,7 +69,7 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
 			return false;
 
 		bool ran = false;
-		foreach (NavigatorAction action in page.m_navigator.ToArray())
+		foreach (NavigatorAction action in page.m_navigator)
 		{
 			MenuAction menuAction = (MenuAction)Enum.Parse(typeof(MenuAction), action.m_button.ToString());
 			if (action.m_enabled && InputMenus.instance.IsActionPressed(menuAction))
