@@ -24,19 +24,9 @@ namespace UnityEngine
 			return 0f;
 		}
 
-		public float GetFloat(string name)
-		{
-			return GetFloat(StringToHash(name));
-		}
-
 		public void SetFloat(int id, float value)
 		{
 			m_values[id] = value;
-		}
-
-		public void SetFloat(string name, float value)
-		{
-			SetFloat(StringToHash(name), value);
 		}
 
 		public void SetFloat(int id, float value, float dampTime, float deltaTime)
@@ -46,49 +36,19 @@ namespace UnityEngine
 			SetFloat(id, value);
 		}
 
-		public void SetFloat(string name, float value, float dampTime, float deltaTime)
-		{
-			SetFloat(StringToHash(name), value, dampTime, deltaTime);
-		}
-
-		public int GetInteger(int id)
-		{
-			return (int)GetFloat(id);
-		}
-
-		public int GetInteger(string name)
-		{
-			return (int)GetFloat(name);
-		}
-
 		public void SetInteger(int id, int value)
 		{
 			SetFloat(id, value);
 		}
 
-		public void SetInteger(string name, int value)
-		{
-			SetFloat(name, value);
-		}
-
-		public bool GetBool(int id)
-		{
-			return GetFloat(id) != 0f;
-		}
-
 		public bool GetBool(string name)
 		{
-			return GetFloat(name) != 0f;
+			return GetFloat(StringToHash(name)) != 0f;
 		}
 
 		public void SetBool(int id, bool value)
 		{
 			SetFloat(id, value ? 1f : 0f);
-		}
-
-		public void SetBool(string name, bool value)
-		{
-			SetFloat(name, value ? 1f : 0f);
 		}
 	}
 }

@@ -83,11 +83,6 @@ namespace UnityEngine
 			Engine.Write(message, false);
 		}
 
-		public static void LogWarning(object message)
-		{
-			Engine.Write(message, false);
-		}
-
 		public static void LogError(object message)
 		{
 			Engine.Write(message, true);
@@ -138,13 +133,5 @@ namespace UnityEngine
 		{
 			m_type = requiredComponent;
 		}
-	}
-
-	public class SerializeField : Attribute
-	{
-	}
-
-	public class HideInInspector : Attribute
-	{
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 
 		public float aspect
 		{

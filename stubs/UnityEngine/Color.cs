@@ -35,14 +35,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Color clear
-		{
-			get
-			{
-				return new Color(0f, 0f, 0f, 0f);
-			}
-		}
-
 		public static Color red
 		{
 			get
@@ -51,43 +43,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static Color green
-		{
-			get
-			{
-				return new Color(0f, 1f, 0f);
-			}
-		}
-
-		public static Color blue
-		{
-			get
-			{
-				return new Color(0f, 0f, 1f);
-			}
-		}
-
-		public static Color gray
-		{
-			get
-			{
-				return new Color(0.5f, 0.5f, 0.5f);
-			}
-		}
-
 		public static Color operator *(Color c, float d)
 		{
 			return new Color(c.r * d, c.g * d, c.b * d, c.a * d);
-		}
-
-		public static Color operator *(float d, Color c)
-		{
-			return c * d;
-		}
-
-		public static Color operator *(Color x, Color y)
-		{
-			return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
 		}
 
 		public static bool operator ==(Color x, Color y)
@@ -142,38 +100,6 @@ namespace UnityEngine
 			get
 			{
 				return new Vector2(x + width / 2f, y + height / 2f);
-			}
-		}
-
-		public float xMin
-		{
-			get
-			{
-				return x;
-			}
-		}
-
-		public float xMax
-		{
-			get
-			{
-				return x + width;
-			}
-		}
-
-		public float yMin
-		{
-			get
-			{
-				return y;
-			}
-		}
-
-		public float yMax
-		{
-			get
-			{
-				return y + height;
 			}
 		}
 	}

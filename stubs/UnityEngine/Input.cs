@@ -67,11 +67,6 @@ namespace UnityEngine
 			return 0f;
 		}
 
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && m_mouse;
-		}
-
 		public static bool GetMouseButtonDown(int button)
 		{
 			return button == 0 && m_mouseDown;

@@ -15,41 +15,12 @@ namespace UnityEngine
 			return MathF.Abs(f);
 		}
 
-		public static int Abs(int i)
-		{
-			return Math.Abs(i);
-		}
-
-		public static float Min(float a, float b)
-		{
-			return a < b ? a : b;
-		}
-
-		public static int Min(int a, int b)
-		{
-			return a < b ? a : b;
-		}
-
 		public static float Max(float a, float b)
 		{
 			return a > b ? a : b;
 		}
 
-		public static int Max(int a, int b)
-		{
-			return a > b ? a : b;
-		}
-
 		public static float Clamp(float v, float min, float max)
-		{
-			if (v < min)
-				return min;
-			if (v > max)
-				return max;
-			return v;
-		}
-
-		public static int Clamp(int v, int min, int max)
 		{
 			if (v < min)
 				return min;
@@ -66,13 +37,6 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * Clamp01(t);
-		}
-
-		public static float InverseLerp(float a, float b, float v)
-		{
-			if (a != b)
-				return Clamp01((v - a) / (b - a));
-			return 0f;
 		}
 
 		public static float MoveTowards(float current, float target, float maxDelta)
@@ -107,24 +71,9 @@ namespace UnityEngine
 			return MathF.Cos(f);
 		}
 
-		public static float Tan(float f)
-		{
-			return MathF.Tan(f);
-		}
-
 		public static float Acos(float f)
 		{
 			return MathF.Acos(f);
-		}
-
-		public static float Asin(float f)
-		{
-			return MathF.Asin(f);
-		}
-
-		public static float Atan2(float y, float x)
-		{
-			return MathF.Atan2(y, x);
 		}
 
 		public static float Floor(float f)
@@ -132,24 +81,9 @@ namespace UnityEngine
 			return MathF.Floor(f);
 		}
 
-		public static float Ceil(float f)
-		{
-			return MathF.Ceiling(f);
-		}
-
-		public static float Round(float f)
-		{
-			return MathF.Round(f);
-		}
-
 		public static int FloorToInt(float f)
 		{
 			return (int)MathF.Floor(f);
-		}
-
-		public static int CeilToInt(float f)
-		{
-			return (int)MathF.Ceiling(f);
 		}
 
 		public static int RoundToInt(float f)
@@ -165,19 +99,6 @@ namespace UnityEngine
 		public static bool Approximately(float a, float b)
 		{
 			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-		}
-
-		public static float Repeat(float t, float length)
-		{
-			return Clamp(t - Floor(t / length) * length, 0f, length);
-		}
-
-		public static float DeltaAngle(float current, float target)
-		{
-			float d = Repeat(target - current, 360f);
-			if (d > 180f)
-				return d - 360f;
-			return d;
 		}
 	}
 

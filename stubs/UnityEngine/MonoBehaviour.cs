@@ -31,14 +31,5 @@ namespace UnityEngine
 			c.Next();
 			return c;
 		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Engine.m_coroutines)
-			{
-				if (c.m_owner == this)
-					c.m_done = true;
-			}
-		}
 	}
 }

@@ -114,7 +114,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color { get; set; } = Color.white;
-		public float intensity { get; set; } = 1f;
 	}
 
 	public static class RenderSettings
@@ -133,7 +132,7 @@ namespace UnityEngine
 			ambientSkyColor = Color.black;
 			ambientEquatorColor = Color.black;
 			ambientGroundColor = Color.black;
-			fogColor = Color.gray;
+			fogColor = Color.black;
 			fogDensity = 0.01f;
 			fog = false;
 		}

@@ -97,11 +97,6 @@ namespace UnityEngine.SceneManagement
 			return new Scene(m_loaded[index]);
 		}
 
-		public static Scene GetActiveScene()
-		{
-			return new Scene(m_active);
-		}
-
 		public static Scene GetSceneByName(string name)
 		{
 			return new Scene(m_loaded.Find(s => s.name == name));

@@ -209,18 +209,6 @@ namespace UnityEngine
 			m_rotation *= Quaternion.Euler(eulers);
 		}
 
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position);
-		}
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 0f)
-				rotation = Quaternion.LookRotation(d);
-		}
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			p = m_position + m_rotation * Vector3.Scale(m_scale, p);

@@ -22,46 +22,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Vector2 one
-		{
-			get
-			{
-				return new Vector2(1f, 1f);
-			}
-		}
-
-		public static Vector2 up
-		{
-			get
-			{
-				return new Vector2(0f, 1f);
-			}
-		}
-
-		public static Vector2 down
-		{
-			get
-			{
-				return new Vector2(0f, -1f);
-			}
-		}
-
-		public static Vector2 left
-		{
-			get
-			{
-				return new Vector2(-1f, 0f);
-			}
-		}
-
-		public static Vector2 right
-		{
-			get
-			{
-				return new Vector2(1f, 0f);
-			}
-		}
-
 		public float sqrMagnitude
 		{
 			get
@@ -159,26 +119,6 @@ namespace UnityEngine
 		public static float Dot(Vector2 a, Vector2 b)
 		{
 			return a.x * b.x + a.y * b.y;
-		}
-
-		public static float Distance(Vector2 a, Vector2 b)
-		{
-			return (a - b).magnitude;
-		}
-
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-		{
-			return a + (b - a) * Mathf.Clamp01(t);
-		}
-
-		public static Vector2 Scale(Vector2 a, Vector2 b)
-		{
-			return new Vector2(a.x * b.x, a.y * b.y);
-		}
-
-		public static float Angle(Vector2 from, Vector2 to)
-		{
-			return Vector3.Angle(from, to);
 		}
 
 		public override string ToString()

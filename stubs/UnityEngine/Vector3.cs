@@ -54,14 +54,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Vector3 left
-		{
-			get
-			{
-				return new Vector3(-1f, 0f, 0f);
-			}
-		}
-
 		public static Vector3 right
 		{
 			get
@@ -75,14 +67,6 @@ namespace UnityEngine
 			get
 			{
 				return new Vector3(0f, 0f, 1f);
-			}
-		}
-
-		public static Vector3 back
-		{
-			get
-			{
-				return new Vector3(0f, 0f, -1f);
 			}
 		}
 
@@ -180,27 +164,9 @@ namespace UnityEngine
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
-		public static float Distance(Vector3 a, Vector3 b)
-		{
-			return (a - b).magnitude;
-		}
-
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-		{
-			return a + (b - a) * Mathf.Clamp01(t);
-		}
-
 		public static Vector3 Scale(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		}
-
-		public static float Angle(Vector3 from, Vector3 to)
-		{
-			float d = MathF.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1e-15f)
-				return 0f;
-			return MathF.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
 		}
 
 		public override string ToString()
