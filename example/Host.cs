@@ -45,7 +45,13 @@ public static class Host
 				name = "LeftShift";
 			else if (Array.IndexOf(new string[] { "Up", "Down", "Left", "Right" }, name) >= 0)
 				name += "Arrow";
-			held.Add((KeyCode)Enum.Parse(typeof(KeyCode), name, true));
+			KeyCode code;
+			if (!Enum.TryParse(name, true, out code))
+			{
+				Console.WriteLine("unknown key: " + key.Trim());
+				return;
+			}
+			held.Add(code);
 		}
 		foreach (KeyCode key in held)
 			Engine.SetKey(key, true);
@@ -90,10 +96,13 @@ public static class Host
 		}
 		if (Characters.instance)
 		{
-			foreach (Character character in Characters.instance.m_characters)
+			// In the morning, the villager that GameMorning's Space would shoot.
+			int inView = (Progression.instance.m_stage == Progression.Stage.Morning) ? Characters.instance.GetCharacterInFocus(30) : -1;
+			for (int i = 0; i < Characters.instance.m_characters.Count; i++)
 			{
-				screen.AppendFormat("{0,-6} {1,-7} {2,-6} {3}\n", character.name, character.GetComponent<GFCharacterController>().m_stance,
-					character.GetComponent<Renderer>().sharedMaterial.name, Place(character));
+				Character character = Characters.instance.m_characters[i];
+				screen.AppendFormat("{0,-6} {1,-7} {2,-6} {3}{4}\n", character.name, character.GetComponent<GFCharacterController>().m_stance,
+					character.GetComponent<Renderer>().sharedMaterial.name, Place(character), (i == inView) ? " in view" : "");
 			}
 		}
 		return screen.ToString();

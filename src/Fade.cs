@@ -35,11 +35,12 @@ public class Fade : MonoBehaviourSingleton<Fade>
 
 	/// <summary>
 	/// A request toward the end already being faded to goes on from where it is and keeps the first
-	/// callback, since callers such as GameNight ask every frame.
+	/// callback, since callers such as GameNight ask every frame. A fade that carries a callback,
+	/// such as a page change, is not turned back.
 	/// </summary>
 	void StartFade(float target, float duration, Action callback)
 	{
-		if (m_fading && m_target == target)
+		if (m_fading && (m_target == target || m_callback != null))
 			return;
 		m_target = target;
 		m_speed = 1.0f / duration;

@@ -96,12 +96,18 @@ public class AppTests
 		Assert.Equal(6, Characters.instance.CountGoodPeople());
 	}
 
+	/// <summary>
+	/// Left from the morning, with Return, which there starts the next evening, pressed on the
+	/// next frame: the page change that the fade carries still goes through.
+	/// </summary>
 	[Fact]
 	public void LeavingAGameGoesBackToTheMenuAndStopsTheVoices()
 	{
-		Play.ToGame();
+		Play.ToMorning();
+		Host.Run(12);
 		int voice = AudioManager.instance.PlaySound(SoundID.Laugh, 1, 0, true);
 		Host.Press("Escape");
+		Host.Press("Return");
 		Assert.True(Play.RunUntil(() => Play.Shows("PageMain"), 5));
 		Assert.False(Play.Loaded("Game"));
 		Assert.True(Play.Loaded("Menu"));

@@ -116,11 +116,8 @@ namespace UnityEngine
 
 	public class TooltipAttribute : Attribute
 	{
-		public readonly string tooltip;
-
 		public TooltipAttribute(string tooltip)
 		{
-			this.tooltip = tooltip;
 		}
 	}
 

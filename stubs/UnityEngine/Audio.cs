@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		public int samples { get; private set; }
 		public int frequency { get; private set; }
-		public int channels { get; private set; }
 
 		public float length
 		{
@@ -22,7 +21,6 @@ namespace UnityEngine
 			AudioClip clip = new AudioClip();
 			clip.name = name;
 			clip.samples = lengthSamples;
-			clip.channels = channels;
 			clip.frequency = frequency;
 			return clip;
 		}

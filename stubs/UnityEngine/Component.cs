@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component and Behaviour: parts of a GameObject, forwarding to it.
-using System;
 
 namespace UnityEngine
 {
@@ -51,16 +50,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return m_gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return m_gameObject.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return m_gameObject.GetComponents<T>();
 		}
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)

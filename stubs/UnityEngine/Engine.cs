@@ -60,19 +60,6 @@ namespace UnityEngine
 			Input.m_axes[name] = value;
 		}
 
-		public static void SetMouse(Vector3 position, bool held)
-		{
-			Input.mousePosition = position;
-			Input.m_nextMouse = held;
-		}
-
-		public static void SetTouches(params Touch[] touches)
-		{
-			if (touches == null)
-				touches = new Touch[0];
-			Input.m_nextTouches = (Touch[])touches.Clone();
-		}
-
 		public static void Step(float deltaTime)
 		{
 			if (paused)

@@ -101,11 +101,6 @@ namespace UnityEngine
 			return m_components.Find(type.IsInstanceOfType);
 		}
 
-		public T[] GetComponents<T>()
-		{
-			return m_components.OfType<T>().ToArray();
-		}
-
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
 			return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input: what the host set through Engine, with key and button presses per frame.
+// Stand-in for Unity's Input: what the host set through Engine, with key presses per frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -28,13 +28,11 @@ namespace UnityEngine
 		static HashSet<KeyCode> m_next = new HashSet<KeyCode>();
 		static HashSet<KeyCode> m_held = new HashSet<KeyCode>();
 		static HashSet<KeyCode> m_down = new HashSet<KeyCode>();
-		static bool m_mouse, m_mouseDown;
-		static Touch[] m_touches = new Touch[0];
+		// The host types keys only: no touches and no mouse button.
+		static readonly Touch[] m_touches = new Touch[0];
 		internal static Dictionary<string, float> m_axes = new Dictionary<string, float>();
-		internal static bool m_nextMouse;
-		internal static Touch[] m_nextTouches = new Touch[0];
 
-		public static Vector3 mousePosition { get; internal set; }
+		public static Vector3 mousePosition { get; }
 
 		public static int touchCount
 		{
@@ -69,7 +67,7 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonDown(int button)
 		{
-			return button == 0 && m_mouseDown;
+			return false;
 		}
 
 		internal static void Set(KeyCode key, bool held)
@@ -85,9 +83,6 @@ namespace UnityEngine
 			m_down = new HashSet<KeyCode>(m_next);
 			m_down.ExceptWith(m_held);
 			m_held = new HashSet<KeyCode>(m_next);
-			m_mouseDown = m_nextMouse && !m_mouse;
-			m_mouse = m_nextMouse;
-			m_touches = m_nextTouches;
 		}
 
 		internal static void Reset()
@@ -96,12 +91,6 @@ namespace UnityEngine
 			m_held.Clear();
 			m_down.Clear();
 			m_axes.Clear();
-			m_mouse = false;
-			m_mouseDown = false;
-			m_nextMouse = false;
-			mousePosition = Vector3.zero;
-			m_nextTouches = new Touch[0];
-			m_touches = m_nextTouches;
 		}
 	}
 }

@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		Material[] m_materials = new Material[0];
 
-		public bool enabled { get; set; } = true;
-
 		public Material[] sharedMaterials
 		{
 			get
@@ -120,7 +118,6 @@ namespace UnityEngine
 	{
 		public static Color ambientSkyColor, ambientEquatorColor, ambientGroundColor, fogColor;
 		public static float fogDensity;
-		public static bool fog;
 
 		static RenderSettings()
 		{
@@ -134,7 +131,6 @@ namespace UnityEngine
 			ambientGroundColor = Color.black;
 			fogColor = Color.black;
 			fogDensity = 0.01f;
-			fog = false;
 		}
 	}
 }

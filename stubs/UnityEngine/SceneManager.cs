@@ -42,11 +42,6 @@ namespace UnityEngine.SceneManagement
 			}
 		}
 
-		public bool IsValid()
-		{
-			return isLoaded;
-		}
-
 		public static bool operator ==(Scene a, Scene b)
 		{
 			return a.m_data == b.m_data;

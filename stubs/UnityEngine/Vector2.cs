@@ -1,6 +1,5 @@
-// Stand-in for Unity's Vector2: a 2D vector, compared approximately, convertible to and from Vector3.
+// Stand-in for Unity's Vector2: a 2D vector, compared approximately, convertible from Vector3.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -48,11 +47,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void Normalize()
-		{
-			this = normalized;
-		}
-
 		public static Vector2 operator +(Vector2 a, Vector2 b)
 		{
 			return new Vector2(a.x + b.x, a.y + b.y);
@@ -63,19 +57,9 @@ namespace UnityEngine
 			return new Vector2(a.x - b.x, a.y - b.y);
 		}
 
-		public static Vector2 operator -(Vector2 a)
-		{
-			return new Vector2(-a.x, -a.y);
-		}
-
 		public static Vector2 operator *(Vector2 a, float d)
 		{
 			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public static Vector2 operator *(float d, Vector2 a)
-		{
-			return a * d;
 		}
 
 		public static Vector2 operator /(Vector2 a, float d)
@@ -111,19 +95,9 @@ namespace UnityEngine
 			return new Vector2(v.x, v.y);
 		}
 
-		public static implicit operator Vector3(Vector2 v)
-		{
-			return new Vector3(v.x, v.y, 0f);
-		}
-
 		public static float Dot(Vector2 a, Vector2 b)
 		{
 			return a.x * b.x + a.y * b.y;
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
 		}
 	}
 }
