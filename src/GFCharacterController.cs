@@ -118,7 +118,7 @@ public class GFCharacterController : MonoBehaviour
 			}
 			transform.Rotate(Vector3.down * step);
 
-			m_animator.SetFloat(m_animParamSpeed, speed, 0.1f, Time.deltaTime);
+			m_animator.SetFloat(m_animParamSpeed, m_speed * m_walkSpeed, 0.1f, Time.deltaTime);
 
 			Vector3 perp = new Vector3(m_direction.z, 0.0f, -m_direction.x);
 			Vector3 moveVelocity = m_direction * m_speed * m_walkSpeed;

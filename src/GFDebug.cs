@@ -13,8 +13,8 @@ public class GFDebug
 
     public static Vector2 ViewportToScreen(Vector2 p)
     {
-        // Not the inverse of ScreenToViewport: (0,0) maps to the full screen size, not its centre.
-        return new Vector2((1 + p.x / 2) * Screen.width, (1 + p.y / 2) * Screen.height);
+        // The inverse of ScreenToViewport: (0,0) maps to the screen centre.
+        return new Vector2((1 - p.x) * Screen.width / 2, (1 - p.y) * Screen.height / 2);
     }
 
     /// <summary>

@@ -64,8 +64,7 @@ public class GFRandom : MonoBehaviour
         int len = list.Length;
         for(int i=0; i<len; i++){
             T tmp = list[i];
-            // Picks from the whole array on each step, so the orders are not equally likely.
-            int randindex = Random.Range(0, len);
+            int randindex = Random.Range(i, len);
             list[i] = list[randindex];
             list[randindex] = tmp;
         }
@@ -77,7 +76,7 @@ public class GFRandom : MonoBehaviour
         int len = list.Count;
         for(int i=0; i<len; i++){
             T tmp = list[i];
-            int randindex = Random.Range(0, len);
+            int randindex = Random.Range(i, len);
             list[i] = list[randindex];
             list[randindex] = tmp;
         }

@@ -64,6 +64,12 @@ public class LibraryTests
 		GFRandom.Shuffle(a);
 		GFRandom.Shuffle(l);
 		Assert.True(a.Distinct().Count() == 5 && l.Distinct().Count() == 5);
+		// Each of the six orders of three comes about as often.
+		foreach (Action<int[]> shuffle in new Action<int[]>[] { GFRandom.Shuffle, s => { var sl = s.ToList(); GFRandom.Shuffle(sl); sl.CopyTo(s); } })
+		{
+			var orders = Enumerable.Range(0, 27000).Select(_ => { int[] s = { 0, 1, 2 }; shuffle(s); return string.Concat(s); }).GroupBy(s => s).ToList();
+			Assert.True(orders.Count == 6 && orders.All(g => Math.Abs(g.Count() - 4500) < 300));
+		}
 	}
 
 	[Fact]
@@ -135,7 +141,7 @@ public class LibraryTests
 		Assert.False(g.Contains(Vector3.zero, "a"));
 		Assert.Null(g.GetAll(Vector3.one * 5));
 		Assert.True(GFSystem.FormatTime(3725.9f) == "01:02:05" && GFSystem.FormatTime(90000) == "25:00:00");
-		Assert.True(GFDebug.ScreenToViewport(V(0, 0)) == V(1, 1) && GFDebug.ViewportToScreen(V(0, 0)) == V(1280, 720));
+		Assert.True(GFDebug.ScreenToViewport(V(0, 0)) == V(1, 1) && GFDebug.ViewportToScreen(V(0, 0)) == V(640, 360));
 		Engine.Reset();
 		GameObject o = new GameObject("o");
 		Material m = new Material(Shader.Find("x"));

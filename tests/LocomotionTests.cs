@@ -119,6 +119,7 @@ public class LocomotionTests
 		c.m_stance = GFCharacterController.Stance.Walk;
 		Run(5);
 		Assert.True(o.transform.position == new Vector3(0, 0, 0.6f));
+		Assert.Equal(1.2f, o.GetComponent<Animator>().GetFloat(Animator.StringToHash("Speed")), 1);
 		c.m_direction = Vector3.right;
 		Run(5);
 		Assert.Equal(90, Yaw(c), 3);
