@@ -29,7 +29,6 @@ public class GameEvening : MonoBehaviourSingleton<GameEvening>
 		RotatingCamera rotatingCamera = o.GetComponent<RotatingCamera>();
 		rotatingCamera.m_active = true;
 		rotatingCamera.m_angle = Random.Range(0, 360);
-		rotatingCamera.m_active = true;
 		rotatingCamera.m_origin = meetingPoint;
 		rotatingCamera.m_radius = radius + 0.5f;
 
@@ -103,8 +102,7 @@ public class GameEvening : MonoBehaviourSingleton<GameEvening>
 		for (int i = 0; i < MonoBehaviourSingleton<Characters>.instance.m_characters.Count; ++i)
 		{
 			Character character = MonoBehaviourSingleton<Characters>.instance.m_characters[i];
-			int houseIndex = -1;
-			houseIndex = Random.Range(0, MonoBehaviourSingleton<Setup>.instance.GetHousesCount());
+			int houseIndex = Random.Range(0, MonoBehaviourSingleton<Setup>.instance.GetHousesCount());
 			Debug.Log(character.FindIndex() + " going to house " + houseIndex);
 			HouseSetup house = MonoBehaviourSingleton<Setup>.instance.m_houses[houseIndex];
 

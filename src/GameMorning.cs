@@ -58,7 +58,6 @@ public class GameMorning : MonoBehaviourSingleton<GameMorning>
 		RotatingCamera rotatingCamera = o.GetComponent<RotatingCamera>();
 		rotatingCamera.m_active = true;
 		rotatingCamera.m_angle = 0;
-		rotatingCamera.m_active = true;
 		rotatingCamera.m_origin = meetingPoint;
 
         PageGame.instance.EnableNavigatorAction(2, false);
