@@ -120,7 +120,6 @@ public class GFCharacterController : MonoBehaviour
 
 			m_animator.SetFloat(m_animParamSpeed, m_speed * m_walkSpeed, 0.1f, Time.deltaTime);
 
-			Vector3 perp = new Vector3(m_direction.z, 0.0f, -m_direction.x);
 			Vector3 moveVelocity = m_direction * m_speed * m_walkSpeed;
 
 			velocity += moveVelocity;

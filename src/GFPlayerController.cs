@@ -20,8 +20,6 @@ public class GFPlayerController : MonoBehaviour
 		// ComputeLocomotion must follow in this order.
 		m_character.ResetLocomotion ();
 
-		string playerInputIndex = "P" + (m_playerIndex + 1);
-
 		//
 		// player move
 		//

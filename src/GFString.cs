@@ -18,8 +18,8 @@ public class GFString
         if(str.Length > 1)
         {
             // Only one trailing digit is removed: "txt12" gives "txt1".
-            int a = (int)str[str.Length-1];
-            if((int)'0' <= a && a <= (int)'9')
+            int a = str[str.Length-1];
+            if('0' <= a && a <= '9')
                 return str.Substring(0, str.Length-1);
         }
 
